@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+/// <summary>
+/// Has no members; breathing is driven by GillBreath.
+/// </summary>
+public class Breath
+{
+}

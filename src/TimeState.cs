@@ -1,0 +1,12 @@
+/// <summary>
+/// None is last. Adding states before it shifts its stored value.
+/// </summary>
+public enum TimeState
+{
+    Moring,
+    Noon,
+    Evening,
+    Night,
+    Cloudy,
+    None
+}
