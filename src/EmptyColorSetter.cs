@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Applies the water colour mask to this object's material.
 /// </summary>
-public class EmptyColorSetter : BaseTimeFilterDataReceiver<WaterColorData>
+public class EmptyColorSetter : BaseTimeFilterDataReceiver<WaterColorData>, IReferData<WaterColorData>
 {
     public void ReferData(WaterColorData _data)
     {

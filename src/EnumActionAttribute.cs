@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Allowed only on fields; it records an enum type that a property drawer can read.
+/// Allowed only on methods; it records the enum type that the method's int argument stands for.
 /// </summary>
-[System.AttributeUsage(System.AttributeTargets.Field)]
+[System.AttributeUsage(System.AttributeTargets.Method)]
 public class EnumActionAttribute : PropertyAttribute
 {
     public System.Type enumType;

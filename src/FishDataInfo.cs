@@ -44,7 +44,7 @@ public class FishDataInfo : ScriptableObject
 [System.Serializable]
 public abstract class PartsData : BaseData
 {
-	public TransformData    m_transform  = null;
+	public TransformData    m_transform;
 	public Sprite           m_sprite     = null;
 	public int              m_orderinLayer = 0;
 }
@@ -58,7 +58,7 @@ public class BodyData : PartsData
 [System.Serializable]
 public class HeadData : PartsData
 {
-	public TransformData    m_kuchipakuTransform = null;
+	public TransformData    m_kuchipakuTransform;
 	public Sprite           m_kuchipakuSprite = null;
 	public int              m_kuchipaku_orderinLayer = 0;
 
@@ -114,7 +114,7 @@ public class FootData : BaseData
 [System.Serializable]
 public class ObjectData
 {
-	public TransformData    m_transform = null;
+	public TransformData    m_transform;
 	public Sprite           m_sprite = null;
 	public int              m_orderinLayer = 0;
 }
@@ -122,7 +122,7 @@ public class ObjectData
 [System.Serializable]
 public class ObjectBaseData
 {
-	public TransformData m_transform = null;
+	public TransformData m_transform;
 	public Sprite m_sprite = null;
 	public int m_orderinLayer = 0;
 	public FootAnimationParameter m_animationParam = null;

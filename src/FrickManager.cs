@@ -275,7 +275,7 @@ public class FrickManager : MonoBehaviour
     {
         Weather weather = SingletonMonoBehaviour<FrickCore>.Instance.m_Weather;
 
-        if (weather > Weather.NONE)
+        if (weather >= Weather.HarvyRain)
         {
             Debug.Log("天災あり");
             m_CreatureMaxCap = Random.Range(1500, 2500);

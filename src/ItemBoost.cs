@@ -10,6 +10,12 @@ public class ItemBoost : MonoBehaviour
     [SerializeField] private Button m_BoostButton;
     [SerializeField] private List<GameObject> m_BoostType;
 
+    // In the order of the numbers ChangeState takes, 0, 1 and 2.
+    public enum State { Movie, Shop, OverMovie }
+    public enum BoostState { NotCost, IAd, IPoint }
+    public void ChangeState(State _state) => ChangeState((int)_state);
+    public void ChangeState(BoostState _state) => ChangeState((int)_state);
+
     /// <summary>
     /// _typeNumber indexes m_BoostType, so it must be within that list's count. State 2 disables
     /// the button, and states 0 and 1 enable it.

@@ -121,7 +121,7 @@ public class MapCamera : MonoBehaviour
     /// </summary>
     /// <param name="_pos"></param>
     /// <param name="_cSwitch"></param>
-    public void SetTarget(Vector2 _pos, int _cSwitch, int _targetNum)
+    public void SetTarget(Vector2 _pos, int _cSwitch, int _targetNum = 0)
     {
         var _m_isPusSet = false;
 

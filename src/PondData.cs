@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using FrickCore;
-using WeatherCore;
+using static FrickCore;
+using static WeatherCore;
 
 /// <summary>
 /// Per-pond data asset: location, boss round, catch lists and what the pond unlocks.

@@ -26,7 +26,7 @@ public class SkyDataSetter : MonoBehaviour, IReferData<SkyData>
     }
 
     /// <summary>
-    /// With no alternatives listed, or in any weather other than Fine, the default sprite is used.
+    /// With no alternatives listed, or in any weather other than Sun, the default sprite is used.
     /// Otherwise one alternative is picked at random.
     /// </summary>
     private Sprite SkyDecide(List<Sprite> _sprite, Sprite _default)
@@ -36,7 +36,7 @@ public class SkyDataSetter : MonoBehaviour, IReferData<SkyData>
             return _default;
         }
 
-        if (m_weather != Weather.Fine)
+        if (m_weather != Weather.Sun)
         {
             // Non-fine weather also turns off the time-based sky light.
             TimeSkyEffectManager.Instance.DisuseLight();

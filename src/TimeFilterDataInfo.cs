@@ -8,7 +8,7 @@ using UnityEngine;
 [CreateAssetMenu(fileName = "TimeFilterData", menuName = "IKENOMIZU/TimeFilterDataInfo")]
 public class TimeFilterDataInfo : BaseDataScriptableObject<BaseTimeFilterData>
 {
-    public TimeState    m_state = TimeState.Day;
+    public TimeState    m_state = TimeState.Noon;
     public SkyData      m_sky = null;
     public CloudData    m_cloud = null;
     public SkyFront m_front = null;

@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// The engine's part of a run: it reads commands, loads scenes, runs frames, moves the pointer and
+/// calls the methods that buttons and animation events would call.
+/// </summary>
+public class Host
+{
+    readonly TextWriter m_Out;
+
+    public Host(TextWriter _out)
+    {
+        m_Out = _out;
+    }
+
+    /// <summary> Registers the scenes and loads the first one, as the player does at launch. </summary>
+    public static Host Launch(TextWriter _out)
+    {
+        Scenes.Register();
+        SceneManager.LoadScene("Start");
+        Engine.Frame();
+        return new Host(_out);
+    }
+
+    public void Run(TextReader _in)
+    {
+        string line;
+        while ((line = _in.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) { continue; }
+            if (line == "quit") { break; }
+            m_Out.WriteLine("> " + line);
+            try { Execute(line); }
+            catch (Exception e) { m_Out.WriteLine("error: " + (e.InnerException ?? e).Message); }
+        }
+        Engine.Quit();
+    }
+
+    public void Execute(string _line)
+    {
+        var args = _line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        var rest = args.Skip(1).ToArray();
+        switch (args[0])
+        {
+            case "scene":
+                SceneManager.LoadScene(rest[0]);
+                Engine.Frame();
+                break;
+            case "tick":
+                Engine.Tick(rest.Length > 0 ? F(rest[0]) : Engine.FrameSeconds);
+                break;
+            case "call":
+                var result = Call(rest[0], rest[1], rest.Skip(2).ToArray());
+                if (result != null) { m_Out.WriteLine(result); }
+                break;
+            case "tap":
+                Input.Press(new Vector2(F(rest[0]), F(rest[1])));
+                Engine.Frame();
+                Input.Release();
+                Engine.Frame();
+                break;
+            case "drag":
+                Drag(new Vector2(F(rest[0]), F(rest[1])), new Vector2(F(rest[2]), F(rest[3])), rest.Length > 4 ? F(rest[4]) : 0.5f);
+                break;
+            case "key":
+                Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest[0]));
+                Engine.Frame();
+                break;
+            case "show":
+                Show();
+                break;
+            default:
+                throw new ArgumentException("unknown command " + args[0]);
+        }
+    }
+
+    static float F(string _s)
+    {
+        return float.Parse(_s, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary> Presses at one point, moves to another over the given seconds, and lifts. </summary>
+    public static void Drag(Vector2 _from, Vector2 _to, float _seconds)
+    {
+        Input.Press(_from);
+        Engine.Frame();
+        int frames = Math.Max(1, (int)(_seconds / Engine.FrameSeconds));
+        for (int i = 1; i <= frames; i++)
+        {
+            Input.Move(Vector2.Lerp(_from, _to, (float)i / frames));
+            Engine.Frame();
+        }
+        Input.Release();
+        Engine.Frame();
+    }
+
+    /// <summary>
+    /// Calls a public method on the live component of that type (an active one first), as a
+    /// button's or an animation's event does; arguments are converted to the parameters' types.
+    /// </summary>
+    public static object Call(string _type, string _method, params string[] _args)
+    {
+        var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(_type)).FirstOrDefault(t => t != null);
+        if (type == null) { throw new ArgumentException("no type " + _type); }
+        var target = Engine.LiveObjects().OrderBy(g => g.activeInHierarchy ? 0 : 1)
+                           .Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
+        if (target == null) { throw new ArgumentException("no live " + _type); }
+        var method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                         .FirstOrDefault(m => m.Name == _method && m.GetParameters().Length == _args.Length);
+        if (method == null) { throw new ArgumentException("no method " + _type + "." + _method + " with " + _args.Length + " arguments"); }
+        var values = method.GetParameters().Select((p, i) => Convert(_args[i], p.ParameterType)).ToArray();
+        var result = method.Invoke(target, values);
+        Engine.Frame();
+        return result;
+    }
+
+    static object Convert(string _s, Type _type)
+    {
+        if (_type.IsEnum) { return Enum.Parse(_type, _s); }
+        return System.Convert.ChangeType(_s, _type, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary> Prints the scene, the texts that are shown, the music playing and the open pop-ups. </summary>
+    public void Show()
+    {
+        m_Out.WriteLine("scene: " + SceneManager.GetActiveScene().name + "  time: " + Time.time.ToString("0.00", CultureInfo.InvariantCulture));
+        foreach (var line in Texts()) { m_Out.WriteLine("  " + line); }
+        foreach (var source in Engine.LiveObjects().SelectMany(g => g.GetComponents<AudioSource>()).Where(s => s.isPlaying && s.loop))
+        {
+            m_Out.WriteLine("  music: " + source.clip.name);
+        }
+    }
+
+    /// <summary> "path: text" of every text shown on screen. </summary>
+    public static List<string> Texts()
+    {
+        var lines = new List<string>();
+        foreach (var go in Engine.LiveObjects().Where(g => g.activeInHierarchy))
+        {
+            var text = go.GetComponent<UnityEngine.UI.Text>();
+            var tmp = go.GetComponent<TMPro.TextMeshProUGUI>();
+            var value = text != null && text.enabled ? text.text : tmp != null && tmp.enabled ? tmp.text : null;
+            if (!string.IsNullOrEmpty(value)) { lines.Add(PathOf(go.transform) + ": " + value.Replace("\n", " / ")); }
+        }
+        return lines;
+    }
+
+    public static string PathOf(Transform _t)
+    {
+        return _t.parent == null ? _t.name : PathOf(_t.parent) + "/" + _t.name;
+    }
+}

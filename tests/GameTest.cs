@@ -1,0 +1,29 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test runs on its own data folder and server store, with the engine emptied before and after.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected readonly string m_Dir = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
+
+    protected GameTest()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(m_Dir, "data"));
+        Environment.SetEnvironmentVariable("NCMB_STORE_DIR", Path.Combine(m_Dir, "ncmb"));
+        Application.ResetDataPath();
+        Engine.Reset();
+        Scenes.Register();
+    }
+
+    public void Dispose()
+    {
+        Engine.Reset();
+        if (Directory.Exists(m_Dir)) { Directory.Delete(m_Dir, true); }
+    }
+}
