@@ -24,9 +24,9 @@ public class Host
     public static Host Launch(TextWriter _out)
     {
         Scenes.Register();
-        SceneManager.LoadScene("Start");
-        Engine.Frame();
-        return new Host(_out);
+        var host = new Host(_out);
+        host.Execute("scene Start");
+        return host;
     }
 
     public void Run(TextReader _in)
@@ -52,6 +52,7 @@ public class Host
         {
             case "scene":
                 SceneManager.LoadScene(rest[0]);
+                Engine.Frame();
                 Engine.Frame();
                 break;
             case "tick":
@@ -136,6 +137,21 @@ public class Host
         foreach (var source in Engine.LiveObjects().SelectMany(g => g.GetComponents<AudioSource>()).Where(s => s.isPlaying && s.loop))
         {
             m_Out.WriteLine("  music: " + source.clip.name);
+        }
+        foreach (var source in Engine.LiveObjects().SelectMany(g => g.GetComponents<AudioSource>()).Where(s => !s.loop && s.Played.Count > 0))
+        {
+            m_Out.WriteLine("  sound: " + string.Join(", ", source.Played));
+            source.Played.Clear();
+        }
+        foreach (var root in Engine.LiveObjects().Where(g => g.transform.parent == null && g.activeInHierarchy))
+        {
+            var sprites = root.GetComponentsInChildren<SpriteRenderer>().Where(r => r.sprite != null && r.enabled).Select(r => r.sprite.name).Take(8).ToList();
+            if (sprites.Count > 0) { m_Out.WriteLine("  " + root.name + ": " + string.Join(", ", sprites)); }
+        }
+        foreach (var anim in Engine.LiveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Animator>()))
+        {
+            var on = anim.Parameters.Where(p => true.Equals(p.Value)).Select(p => p.Key).ToList();
+            if (on.Count > 0) { m_Out.WriteLine("  " + PathOf(anim.transform) + ": " + string.Join(", ", on)); }
         }
     }
 

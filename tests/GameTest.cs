@@ -21,6 +21,20 @@ public abstract class GameTest : IDisposable
         Scenes.Register();
     }
 
+    /// <summary> Starts the game at its title, as the player does, and returns the host that drives it. </summary>
+    protected Host Launch()
+    {
+        return Host.Launch(TextWriter.Null);
+    }
+
+    /// <summary> Loads a scene through the host (its builder), then runs its first frame. </summary>
+    protected Host Open(string _scene)
+    {
+        var host = Launch();
+        if (_scene != "Start") { host.Execute("scene " + _scene); }
+        return host;
+    }
+
     public void Dispose()
     {
         Engine.Reset();

@@ -271,7 +271,7 @@ namespace UnityEngine
             return null;
         }
 
-        static void Report(Exception e)
+        internal static void Report(Exception e)
         {
             Exceptions.Add(e);
             Debug.LogException(e);

@@ -86,6 +86,7 @@ namespace UnityEngine
                 if (type == typeof(RectTransform)) { return transform; }
             }
             var c = (Component)Activator.CreateInstance(type, true);
+            Cloner.FillDefaults(c);
             Attach(c);
             Engine.Refresh(this);
             return c;
@@ -109,11 +110,14 @@ namespace UnityEngine
             Collect(list, includeInactive);
             return list.ToArray();
         }
+        /// <summary> This object and the children that are active under it (or all, with includeInactive). </summary>
         void Collect<T>(List<T> list, bool includeInactive)
         {
-            if (!includeInactive && !m_ActiveSelf) { return; }
             list.AddRange(GetComponents<T>());
-            foreach (var child in transform.m_Children) { child.gameObject.Collect(list, includeInactive); }
+            foreach (var child in transform.m_Children)
+            {
+                if (includeInactive || child.gameObject.m_ActiveSelf) { child.gameObject.Collect(list, includeInactive); }
+            }
         }
         public T GetComponentInParent<T>()
         {

@@ -90,6 +90,7 @@ namespace UnityEngine
         public static ScriptableObject CreateInstance(Type type)
         {
             var so = (ScriptableObject)Activator.CreateInstance(type, true);
+            Cloner.FillDefaults(so);
             Engine.Invoke(so, "Awake");
             Engine.Invoke(so, "OnEnable");
             return so;
@@ -222,6 +223,40 @@ namespace UnityEngine
                 return copy;
             }
             return engineOwned ? v : Skip;
+        }
+
+        /// <summary>
+        /// As Unity's serializer leaves them: serialized strings, arrays, lists and serializable
+        /// class values are never null (nested up to a depth of 7).
+        /// </summary>
+        internal static void FillDefaults(object target, int depth = 0)
+        {
+            if (depth > 7) { return; }
+            foreach (var f in SerializedFields(target.GetType()))
+            {
+                if (IsEngineOwned(f.DeclaringType)) { continue; }
+                var t = f.FieldType;
+                var v = f.GetValue(target);
+                if (v == null)
+                {
+                    if (t == typeof(string)) { v = ""; }
+                    else if (t.IsArray) { v = Array.CreateInstance(t.GetElementType(), 0); }
+                    else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) { v = Activator.CreateInstance(t); }
+                    else if (IsSerializableClass(t)) { v = Activator.CreateInstance(t, true); }
+                    if (v != null) { f.SetValue(target, v); }
+                }
+                if (v != null && IsSerializableClass(v.GetType())) { FillDefaults(v, depth + 1); }
+                var items = v as IList;
+                if (items == null) { continue; }
+                foreach (var e in items) { if (e != null && IsSerializableClass(e.GetType())) { FillDefaults(e, depth + 1); } }
+            }
+        }
+
+        static bool IsSerializableClass(Type t)
+        {
+            return t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(t)
+                && !typeof(Delegate).IsAssignableFrom(t) && t != typeof(string) && !t.IsArray && !t.IsGenericType
+                && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
         }
 
         /// <summary> A listener wired to an object of the original points at its copy. </summary>

@@ -106,6 +106,7 @@ namespace UnityEngine
         {
             json.Remove("m_Script");
             JsonSerializer.Create(Settings).Populate(json.CreateReader(), asset);
+            Cloner.FillDefaults(asset);
             asset.name = name;
             return asset;
         }
@@ -187,7 +188,7 @@ namespace UnityEngine
         /// <summary> Forgets the save folder so the next read takes GAME_DATA_DIR again (for tests). </summary>
         public static void ResetDataPath() { s_DataPath = null; PlayerPrefs.s_Values = null; }
 
-        public static string version { get { return "1.0.0"; } }
+        public static string version { get { return "1.0"; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static int targetFrameRate { get; set; } = -1;
         public static void OpenURL(string url) { Debug.Log("[Application] OpenURL " + url); }

@@ -26,7 +26,12 @@ namespace UnityEngine.SceneManagement
 
         internal static void RaiseLoaded(Scene scene, LoadSceneMode mode)
         {
-            if (sceneLoaded != null) { sceneLoaded(scene, mode); }
+            if (sceneLoaded == null) { return; }
+            foreach (UnityAction<Scene, LoadSceneMode> handler in sceneLoaded.GetInvocationList())
+            {
+                try { handler(scene, mode); }
+                catch (System.Exception e) { Engine.Report(e); }
+            }
         }
     }
 }

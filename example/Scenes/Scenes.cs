@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// The scenes' builders: each creates a scene's root objects with the components and references
+/// that the scripts read, as the scene file would. Every scene holds the kept cores (Cores), which
+/// are made once and then live on across loads.
+/// </summary>
+public static partial class Scenes
+{
+    public static void Register()
+    {
+        Engine.RegisterScene("Start", Title);
+        Engine.RegisterScene("AssetLoad", AssetLoad);
+    }
+
+    /// <summary> The scene's main camera (orthographic, tagged MainCamera). </summary>
+    static Camera MainCamera()
+    {
+        var camera = Build.Add<Camera>("Main Camera");
+        camera.tag = "MainCamera";
+        camera.transform.position = new Vector3(0f, 0f, -10f);
+        return camera;
+    }
+}

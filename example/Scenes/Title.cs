@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public static partial class Scenes
+{
+    /// <summary> The title (scene Start): the title creature, the terms window, the start-up checks. </summary>
+    static void Title()
+    {
+        Cores();
+        MainCamera();
+        Build.Add<UpdateInfoCore>("UpdateInfoCore");
+        var display = Build.Add<FishDisplayManager>("FishDisplayManager");
+        display.m_fishPrefab = FishPrefab();
+
+        var setting = Build.Add<StartSetting>("StartSetting");
+        var terms = Build.Add<Animator>("KiyakuWindow", setting.transform).gameObject.AddComponent<UtilWindowAnim>();
+        Build.Text("KiyakuText", terms.transform, "利用規約");
+        Build.Button("KiyakuYes", terms.transform, setting.KiyakuYes);
+        Build.Set(setting, "m_FDI", Resources.Load<FishDataInfo>("FISHDATA/NA001"), "m_KiyakuComfirmAnim", terms);
+        Build.Button("StartButton", setting.transform, setting.TransitionLoadScene);
+    }
+
+    /// <summary> The creature display prefab: a body, fin, head (with mouth) and tail that take a FishDataInfo's parts. </summary>
+    static GameObject FishPrefab()
+    {
+        return Build.Prefab("FishDisplay", go =>
+        {
+            go.AddComponent<FishDisplay>();
+            var body = Build.Add<SpriteRenderer>("Body", go.transform).gameObject;
+            body.AddComponent<BodyDataReceiver>();
+            body.AddComponent<BodyDataSetter>();
+            body.AddComponent<OrderInLayerChanger>();
+            var fin = Build.Add<SpriteRenderer>("Fin", go.transform).gameObject;
+            fin.AddComponent<FinDataReceiver>();
+            fin.AddComponent<FinShaderController>();
+            fin.AddComponent<OrderInLayerChanger>();
+            var head = Build.Add<SpriteRenderer>("Head", go.transform).gameObject;
+            head.AddComponent<HeadDataReceiver>();
+            head.AddComponent<ScaleChanger>();
+            head.AddComponent<OrderInLayerChanger>();
+            Build.Fill(head.AddComponent<GillBreath>());
+            foreach (var part in new[] { "KuchiPaku", "extension", "extension2" }) { head.transform.Find(part).gameObject.AddComponent<SpriteRenderer>(); }
+            var tail = Build.Add<MeshRenderer>("Tail", go.transform).gameObject;
+            tail.AddComponent<TailDataReceiver>();
+            tail.AddComponent<TailShaderController>();
+        });
+    }
+}
