@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -78,6 +79,9 @@ public class Host
             case "show":
                 Show();
                 break;
+            case "field":
+                m_Out.WriteLine(rest[1] + " = " + JsonConvert.SerializeObject(Build.Get(Live(rest[0]), rest[1])));
+                break;
             default:
                 throw new ArgumentException("unknown command " + args[0]);
         }
@@ -109,11 +113,8 @@ public class Host
     /// </summary>
     public static object Call(string _type, string _method, params string[] _args)
     {
-        var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(_type)).FirstOrDefault(t => t != null);
-        if (type == null) { throw new ArgumentException("no type " + _type); }
-        var target = Engine.LiveObjects().OrderBy(g => g.activeInHierarchy ? 0 : 1)
-                           .Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
-        if (target == null) { throw new ArgumentException("no live " + _type); }
+        var target = Live(_type);
+        var type = target.GetType();
         var method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
                          .FirstOrDefault(m => m.Name == _method && m.GetParameters().Length == _args.Length);
         if (method == null) { throw new ArgumentException("no method " + _type + "." + _method + " with " + _args.Length + " arguments"); }
@@ -121,6 +122,22 @@ public class Host
         var result = method.Invoke(target, values);
         Engine.Frame();
         return result;
+    }
+
+    /// <summary>
+    /// The live component of that type (an active one first); a core that makes itself when first
+    /// used (a static Instance) is made so, as the game's first call to it would.
+    /// </summary>
+    static Component Live(string _type)
+    {
+        var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(_type)).FirstOrDefault(t => t != null);
+        if (type == null) { throw new ArgumentException("no type " + _type); }
+        var target = Engine.LiveObjects().OrderBy(g => g.activeInHierarchy ? 0 : 1)
+                           .Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
+        var instance = type.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy);
+        if (target == null && instance != null) { target = instance.GetValue(null) as Component; }
+        if (target == null) { throw new ArgumentException("no live " + _type); }
+        return target;
     }
 
     static object Convert(string _s, Type _type)

@@ -24,6 +24,7 @@ public class TVAdCore : SingletonMonoBehaviour<TVAdCore> {
   }
 
   private void Start() {
+    FetchBanner();
   }
 
   //================================================================
@@ -31,8 +32,7 @@ public class TVAdCore : SingletonMonoBehaviour<TVAdCore> {
 
   private void FetchBanner() {
 
-    // Recreated on every fetch, while m_AdFileNames is only ever appended to. FetchBanner is
-    // private and nothing shown calls it.
+    // Recreated on every fetch, while m_AdFileNames is only ever appended to.
     m_AdURLs = new List<string>();
 
     //NCMBデータストアから広告データを取得する

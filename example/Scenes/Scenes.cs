@@ -11,6 +11,7 @@ public static partial class Scenes
     {
         Engine.RegisterScene("Start", Title);
         Engine.RegisterScene("AssetLoad", AssetLoad);
+        Engine.RegisterScene("Migration", Migration);
     }
 
     /// <summary> The scene's main camera (orthographic, tagged MainCamera). </summary>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 public static partial class Scenes
 {
@@ -8,6 +9,7 @@ public static partial class Scenes
         Cores();
         MainCamera();
         Build.Add<UpdateInfoCore>("UpdateInfoCore");
+        Build.Add<RankingCore>("RankingCore");
         var display = Build.Add<FishDisplayManager>("FishDisplayManager");
         display.m_fishPrefab = FishPrefab();
 
@@ -17,6 +19,17 @@ public static partial class Scenes
         Build.Button("KiyakuYes", terms.transform, setting.KiyakuYes);
         Build.Set(setting, "m_FDI", Resources.Load<FishDataInfo>("FISHDATA/NA001"), "m_KiyakuComfirmAnim", terms);
         Build.Button("StartButton", setting.transform, setting.TransitionLoadScene);
+        AdBanner();
+    }
+
+    /// <summary> The house-ad banner: its image is a button that opens the banner's link, with next and previous buttons. </summary>
+    static void AdBanner()
+    {
+        var image = Build.Add<Image>("CustomAdBanner", Build.Add<Canvas>("AdCanvas").transform);
+        var ad = Build.Set(image.gameObject.AddComponent<CustomAdBanner>(), "m_Banner", image);
+        image.gameObject.AddComponent<Button>().onClick.AddListener(ad.LinkURL);
+        Build.Button("Next", image.transform, ad.NextAdBanner);
+        Build.Button("Prev", image.transform, ad.PrevAdBanner);
     }
 
     /// <summary> The creature display prefab: a body, fin, head (with mouth) and tail that take a FishDataInfo's parts. </summary>

@@ -211,7 +211,7 @@ namespace UnityEngine
                 s_StartQueue.Clear();
                 foreach (var mb in batch)
                 {
-                    if (mb.m_Destroyed || mb.m_Started || !mb.m_OnEnabled || mb.m_DestroyPending) { continue; }
+                    if (mb.m_Destroyed || mb.m_Started || !mb.m_OnEnabled || mb.m_DestroyPending || mb.gameObject.m_DestroyPending) { continue; }
                     mb.m_Started = true;
                     var routine = Invoke(mb, "Start") as IEnumerator;
                     if (routine != null) { StartCoroutine(mb, routine); }

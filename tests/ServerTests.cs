@@ -1,0 +1,211 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary> The jobs that read or write the backend store (start-up checks, rankings, house ads, events, save transfer). </summary>
+public class ServerTests : GameTest
+{
+    string Store(string _name = "")
+    {
+        return Path.Combine(m_Dir, "ncmb", _name);
+    }
+
+    /// <summary> Puts a class's records (a JSON array) in the store. </summary>
+    void Records(string _class, string _json)
+    {
+        Directory.CreateDirectory(Store());
+        File.WriteAllText(Store(_class + ".json"), _json.Replace('\'', '"'));
+    }
+
+    /// <summary> The first 24 bytes of a PNG of that size: enough for the banner's size and the texture's. </summary>
+    static byte[] Png(int _width, int _height)
+    {
+        var bytes = new byte[24];
+        new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R' }.CopyTo(bytes, 0);
+        BitConverter.GetBytes(_width).Reverse().ToArray().CopyTo(bytes, 16);
+        BitConverter.GetBytes(_height).Reverse().ToArray().CopyTo(bytes, 20);
+        return bytes;
+    }
+
+    static string Message()
+    {
+        return Host.Texts().SingleOrDefault(t => t.StartsWith("UiCore/SystemWindow(Clone)/Message: "));
+    }
+
+    [Fact]
+    public void ANewerVersionAsksForTheUpdateAndBlocksTheStartWhileNewMessagesAreKept()
+    {
+        Records("UPDATEINFO", "[{'01_DEVICETYPE':'Ios','02_BUILDNUMBER':'2.0','03_STORELINK':'ios'},{'01_DEVICETYPE':'Android','02_BUILDNUMBER':'1.1','03_STORELINK':'store'}]");
+        Records("MESSAGEINFO", "[{'01_MESSAGENUMBER':1,'02_MESSAGETITLE':'Hello','03_MESSAGE':'m','04_REWARDTYPE':'diamond','05_REWARDCOUNT':5,'06_MESSAGEACTIVE':true},"
+            + "{'01_MESSAGENUMBER':2,'02_MESSAGETITLE':'Off','03_MESSAGE':'m','04_REWARDTYPE':'diamond','05_REWARDCOUNT':5,'06_MESSAGEACTIVE':false},"
+            + "{'01_MESSAGENUMBER':3,'02_MESSAGETITLE':'Got','03_MESSAGE':'m','04_REWARDTYPE':'diamond','05_REWARDCOUNT':5,'06_MESSAGEACTIVE':true}]");
+        new UserMessageCore.MessageInfo("Got", "m", 3, "diamond", 5).SaveReceived();
+        var host = Launch();
+        host.Execute("tick 0.2");
+        Assert.EndsWith("新しいバージョンがリリースされました。 / バージョンアップをおこなってください", Message());
+        Assert.True(UpdateInfoCore.Instance.m_MustUpdate);
+        Assert.Equal(new[] { "Hello" }, UserMessageCore.Instance.m_UpdateInfos.Select(m => m.MessageTitle));
+        Assert.True(UserMessageCore.Instance.m_NewMessage);
+
+        host.Execute("call NormalPopUpWindow PushYes");
+        host.Execute("call StartSetting KiyakuYes");
+        host.Execute("call StartSetting TransitionLoadScene");
+        host.Execute("tick 0.5");
+        Assert.Equal("Start", SceneManager.GetActiveScene().name);
+        Assert.NotNull(Message());
+    }
+
+    [Theory]
+    [InlineData("[]", false)]
+    [InlineData("[{'01_DEVICETYPE':'Android','02_BUILDNUMBER':'1.0','03_STORELINK':'store'},{'01_DEVICETYPE':'Ios','02_BUILDNUMBER':'2.0','03_STORELINK':'ios'}]", false)]
+    [InlineData("[{'01_DEVICETYPE':'Android','02_BUILDNUMBER':'1.1','03_STORELINK':''}]", true)]
+    public void WithoutAStoreLinkOrANewerVersionTheGameStarts(string _updateInfo, bool _notice)
+    {
+        Records("UPDATEINFO", _updateInfo);
+        var host = Launch();
+        host.Execute("tick 0.2");
+        Assert.Equal(_notice, Message() != null);
+        if (_notice) { host.Execute("call NormalPopUpWindow PushYes"); }
+        host.Execute("call StartSetting KiyakuYes");
+        host.Execute("call StartSetting TransitionLoadScene");
+        Assert.Equal("AssetLoad", SceneManager.GetActiveScene().name);
+    }
+
+    [Theory]
+    [InlineData("UPDATEINFO", "not json", "Start", null)]
+    [InlineData("MESSAGEINFO", "not json", "Start", null)]
+    [InlineData("RANKING", "not json", "Start", null)]
+    [InlineData("ADVERTISEMENT", "not json", "Start", null)]
+    [InlineData("ADVERTISEMENT", "[{'Number':1,'FileName':'gone.png','URL':'None'}]", "Start", null)]
+    [InlineData("EVENTSETTING", "not json", "Start", "call EventCore GetAllEventData")]
+    [InlineData("MONTHLY", "not json", "Start", "call EventCore GetAllEventData")]
+    [InlineData("MIGRATION", "not json", "Migration", "call DataMigration SendMigrationCode")]
+    public void AFailedFetchShowsItsMessageAndGoesBackToTheTitle(string _class, string _records, string _scene, string _call)
+    {
+        Records(_class, _records);
+        var host = Open(_scene);
+        if (_call != null) { host.Execute(_call); }
+        host.Execute("tick 0.5");
+        Assert.Equal("UiCore/SystemWindow(Clone)/Message: データが取得できませんでした。 / タイトルへ戻ります", Message());
+        var scene = SceneManager.GetActiveScene().handle;
+        host.Execute("call NormalPopUpWindow PushYes");
+        Assert.Equal("Start", SceneManager.GetActiveScene().name);
+        Assert.NotEqual(scene, SceneManager.GetActiveScene().handle);
+    }
+
+    [Fact]
+    public void RankingCoreFetchesTheLowestThreeRankClassesInOrder()
+    {
+        Records("RANKING", "[{'NAME':'Gold','FETCH_NAME':'G','DIVIDE_SCORE':5000},{'NAME':'Bronze','FETCH_NAME':'B','DIVIDE_SCORE':100},"
+            + "{'NAME':'Top','FETCH_NAME':'T','DIVIDE_SCORE':20000},{'NAME':'Silver','FETCH_NAME':'S','DIVIDE_SCORE':1000}]");
+        var host = Launch();
+        host.Execute("tick 0.2");
+        Assert.Equal(new[] { "Bronze:B:100", "Silver:S:1000", "Gold:G:5000" },
+            RankingCore.Instance.m_RankClass.Select(r => r.rankName + ":" + r.rankFetchName + ":" + r.rankDivideScore));
+    }
+
+    [Fact]
+    public void HouseAdsShowTheBannersInOrderStepThroughThemAndOpenTheirLinks()
+    {
+        Records("ADVERTISEMENT", "[{'Number':2,'FileName':'b.png','URL':'None'},{'Number':1,'FileName':'a.png','URL':'https://ad.example/a'},"
+            + "{'Number':3,'FileName':'c.png','URL':'https://ad.example/c'}]");
+        Directory.CreateDirectory(Store("files"));
+        File.WriteAllBytes(Store("files/a.png"), Png(640, 200));
+        File.WriteAllBytes(Store("files/b.png"), Png(320, 100));
+        File.WriteAllBytes(Store("files/c.png"), Png(480, 160));
+        var host = Launch();
+        host.Execute("tick 0.3");
+        var banner = UnityEngine.Object.FindObjectOfType<CustomAdBanner>();
+        Func<string> shown = () => banner.GetComponent<UnityEngine.UI.Image>().sprite.texture.width + (banner.GetComponent<UnityEngine.UI.Button>().interactable ? " link" : "");
+        Assert.Equal("640 link", shown());
+
+        var log = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(log);
+        try
+        {
+            host.Execute("call CustomAdBanner LinkURL");
+            host.Execute("call CustomAdBanner NextAdBanner");
+            Assert.Equal("320", shown());
+            host.Execute("call CustomAdBanner NextAdBanner");
+            host.Execute("call CustomAdBanner NextAdBanner");
+            Assert.Equal("480 link", shown());
+            host.Execute("call CustomAdBanner LinkURL");
+            for (int i = 0; i < 3; i++) { host.Execute("call CustomAdBanner PrevAdBanner"); }
+            Assert.Equal("640 link", shown());
+        }
+        finally { Console.SetOut(console); }
+        Assert.Equal(new[] { "https://ad.example/a", "https://ad.example/c" },
+            log.ToString().Split('\n').Where(l => l.StartsWith("[Application] OpenURL ")).Select(l => l.Substring(22).Trim()));
+    }
+
+    [Fact]
+    public void EventsLoadTheWeeklyEventItsRewardsTheMassAppearanceAndTheQueuedMissions()
+    {
+        Records("EVENTSETTING", "[{'01_EVENTTYPE':'E2','02_EVENTTITLE':'Spring','03_EVENTACTIVE':true,'04_EVENTPOND':0},{'01_EVENTTYPE':'E1','02_EVENTTITLE':'Old','03_EVENTACTIVE':false,'04_EVENTPOND':0}]");
+        Records("EVENTREWARD", "[{'01_REWARDNUMBER':2,'02_REWARDTYPE':'1','03_REWARDTYPENUMBER':0,'04_REWARDCOUNT':3,'05_EVENTPOINT':200,'06_REWARDCAPTURETYPENUMBER':0},"
+            + "{'01_REWARDNUMBER':1,'02_REWARDTYPE':'0','03_REWARDTYPENUMBER':0,'04_REWARDCOUNT':500,'05_EVENTPOINT':100,'06_REWARDCAPTURETYPENUMBER':0}]");
+        Records("MASSGENERATION", "[{'01_PONDID':'0','02_CREATURE':'NA001'}]");
+        const string mission = "{'Number':#,'Target':'NA00#','CaptureLimit':5,'Incentive':'0','IncentiveTypeNumber':0,'IncentiveCount':100}";
+        Records("MONTHLY", "[" + mission.Replace("#", "2") + "," + mission.Replace("#", "1") + "]");
+        Records("ONAIR", "[" + mission.Replace("#", "3") + "]");
+        Records("APPEARANCE", "[{'NUMBER':1,'STAGE':'Big pond','CAPTURE':'NA001,NA002','PERCENT':'10,20'}]");
+        var host = Launch();
+        host.Execute("call EventCore GetAllEventData");
+        host.Execute("tick 0.5");
+        var events = EventCore.Instance;
+        Assert.Equal("E2 Spring True", events.m_EventSettingData.eventCode + " " + events.m_EventSettingData.eventName + " " + events.m_EventSettingData.eventIsActive);
+        Assert.Equal(new[] { "1 FishPoint 500 100", "2 Diamond 3 200" },
+            events.m_EventRewardList.Select(r => r.rewardNumber + " " + r.GetItemType() + " " + r.rewardCount + " " + r.eventPoint));
+        Assert.False(events.m_MassGenerationData.isEvent);
+        Assert.Equal(new[] { "NA001" }, events.m_MonthlyData.Select(m => m.missionTarget));
+        Assert.Empty(events.m_MonthHeadData);
+        Assert.Equal(new[] { "NA003" }, events.m_OnAirData.Select(m => m.missionTarget));
+        Assert.True(events.CheckAppearanceEvent("Big pond"));
+        Assert.Equal(new[] { "NA001:10", "NA002:20" }, events.m_PassChangedFrickData.Select(f => f.createCreatureId + ":" + f.createCreaturePercent));
+    }
+
+    [Fact]
+    public void SaveTransferHandsTheSaveToAnotherDataFolderAndLocksThisDevice()
+    {
+        var host = Open("Migration");
+        PlayerCore.Instance.AddFishPoint(500);
+        var save = File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "SData"));
+        host.Execute("call DataMigration SendMigrationCode");
+        host.Execute("tick 0.2");
+        var code = Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(Store("MIGRATION.json"))).Single()["Code"].ToString();
+        Assert.Matches("^[0-9a-z]{12}$", code);
+        Assert.Equal(save, File.ReadAllBytes(Store("files/" + code)));
+        Assert.EndsWith("引き継ぎコードを発行しました / " + code, Message());
+        host.Execute("call NormalPopUpWindow PushYes");
+        Assert.Equal("Start", SceneManager.GetActiveScene().name);
+        host.Execute("scene Migration");
+        Assert.EndsWith(code + " / この端末ではプレイすることができません", Message());
+        Assert.DoesNotContain(UnityEngine.Object.FindObjectOfType<DataMigration>().m_DisableObjects, o => o.activeSelf);
+
+        Engine.Reset();
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(m_Dir, "other"));
+        Application.ResetDataPath();
+        host = Open("Migration");
+        Assert.True(GameObject.Find("SendCode").activeSelf);
+        foreach (var typed in new[] { "000000000000", code })
+        {
+            Host.Call("UnityEngine.UI.InputField", "set_text", typed);
+            host.Execute("call DataMigration Authentication");
+            host.Execute("tick 0.2");
+            Assert.EndsWith(typed == code ? "引き継ぎコードを確認しました! / タイトルへ戻ります" : "引き継ぎコードを確認できませんでした", Message());
+            host.Execute("call NormalPopUpWindow PushYes");
+        }
+        Assert.Equal(save, File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "SData")));
+        Assert.Equal(500, PlayerCore.Instance.GetFishPoint());
+        Assert.Equal("[]", File.ReadAllText(Store("MIGRATION.json")));
+        Assert.False(File.Exists(Store("files/" + code)));
+
+        host.Execute("scene Migration");
+        host.Execute("call DataMigration DelateData");
+        Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "SData")));
+    }
+}
