@@ -60,7 +60,8 @@ public class Host
                 break;
             case "call":
                 var result = Call(rest[0], rest[1], rest.Skip(2).ToArray());
-                if (result != null) { m_Out.WriteLine(result); }
+                var list = result as System.Collections.IEnumerable;
+                if (result != null) { m_Out.WriteLine(list != null && !(result is string) ? string.Join(", ", list.Cast<object>()) : result); }
                 break;
             case "tap":
                 Input.Press(new Vector2(F(rest[0]), F(rest[1])));
@@ -115,12 +116,20 @@ public class Host
                            .Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
         if (target == null) { throw new ArgumentException("no live " + _type); }
         var method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
-                         .FirstOrDefault(m => m.Name == _method && m.GetParameters().Length == _args.Length);
+                         .Where(m => m.Name == _method && m.GetParameters().Length == _args.Length)
+                         .OrderBy(m => Fits(m, _args) ? 0 : 1).FirstOrDefault();
         if (method == null) { throw new ArgumentException("no method " + _type + "." + _method + " with " + _args.Length + " arguments"); }
         var values = method.GetParameters().Select((p, i) => Convert(_args[i], p.ParameterType)).ToArray();
         var result = method.Invoke(target, values);
         Engine.Frame();
         return result;
+    }
+
+    /// <summary> Whether every argument converts to its parameter's type (picks among overloads). </summary>
+    static bool Fits(MethodInfo _method, string[] _args)
+    {
+        try { _method.GetParameters().Select((p, i) => Convert(_args[i], p.ParameterType)).ToList(); return true; }
+        catch (Exception) { return false; }
     }
 
     static object Convert(string _s, Type _type)

@@ -80,7 +80,7 @@ public class CollectionCore : SingletonMonoBehaviour<CollectionCore> {
         List<string> s_CollectionDataName = new List<string>();
 
 
-        List<CollectionData> resourceCollection = new List<CollectionData>();
+        List<CollectionData> resourceCollection = GetAllCollectionData();
 
         for(int i = 0; i < resourceCollection.Count; i++)
         {

@@ -311,7 +311,7 @@ public class WeatherCore : SingletonMonoBehaviour<WeatherCore> {
         && m_WeatherCounterTable.sheets[0].list[i].EndDuration > _weatherCounter
         ) {
         Weather weatherName = (Weather)System.Enum.Parse(typeof(Weather), m_WeatherCounterTable.sheets[0].list[i].Weather);
-        val = Weather.Sun;
+        val = weatherName;
 
         break;
       }

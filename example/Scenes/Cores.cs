@@ -16,6 +16,42 @@ public static partial class Scenes
         Build.Add<SoundVoiceManager>("SoundVoiceManager");
         Player();
         Ui();
+        Data();
+    }
+
+    /// <summary> The cores that hold the game's data: weather tables, creature sheet, pond maps and the item catalogue. </summary>
+    static void Data()
+    {
+        Build.Set(Build.Add<WeatherCore>("WeatherCore"), "m_WeatherData", Resources.Load<Entity_Weather>("Weather"),
+            "m_TemperatureTable", Resources.Load<Entity_Table1>("TemperatureTable"), "m_WeatherCounterTable", Resources.Load<Entity_WeatherCounter>("WeatherCounter"));
+        Build.Add<CollectionCore>("CollectionCore").m_ExcelData = Resources.Load<Entity_FishData>("CreatureTable");
+        var pond = Build.Add<PondCore>("PondCore");
+        pond.m_BigMapTable = new[] { Resources.Load<PondBigMapTable>("Pond/BigMap") };
+        pond.m_MapTable = Resources.Load<PondMapTable>("Pond/Maps/Tokyo");
+        var item = Build.Add<ItemCore>("ItemCore");
+        item.m_FishPoint = Build.Sprite("FishPoint");
+        item.m_Diamond = Build.Sprite("Diamond");
+        // Made-up catalogue: name, power, durability, price (fish points).
+        item.m_BatteryItems.Add(Item<BatteryItem>("battery", "乾電池", 1, 3, 100));
+        item.m_BatteryItems.Add(Item<BatteryItem>("battery", "大容量バッテリー", 2, 5, 500));
+        item.m_PullOutItems.Add(Item<PullOutItem>("pullOut", "手押しポンプ", 1, 1, 0));
+        item.m_PullOutItems.Add(Item<PullOutItem>("pullOut", "小型ポンプ", 2, 2, 100));
+        item.m_PullOutItems.Add(Item<PullOutItem>("pullOut", "中型ポンプ", 5, 3, 300));
+        item.m_PullOutItems.Add(Item<PullOutItem>("pullOut", "大型ポンプ", 10, 3, 800));
+        item.m_PullOutItems.Add(Item<PullOutItem>("pullOut", "特大ポンプ", 25, 5, 2000));
+        item.m_TamoItems.Add(Item<CaptureItem>("capture", "たも網", 5, 1, 100));
+        item.m_TamoItems.Add(Item<CaptureItem>("capture", "大たも網", 10, 1, 500));
+        item.m_ToamiItems.Add(Build.Set(Item<CaptureItem>("capture", "投網", 8, 1, 800), "captureType", CaptureItem.CaptureType.Drag));
+        item.m_ZibikiItems.Add(Build.Set(Item<CaptureItem>("capture", "地引網", 15, 1, 1500), "captureType", CaptureItem.CaptureType.UpDown));
+        item.m_BoostItems.Add(Item<BoostItem>("boost", "延長タイマー", 15, 1, 300));
+        item.m_BoostItems.Add(Item<BoostItem>("boost", "長時間タイマー", 30, 1, 800));
+    }
+
+    /// <summary> An item asset: its prefix's Sprite, Name, Power, Durability, Price and Detail fields (placeholder sprite named after it). </summary>
+    static T Item<T>(string _prefix, string _name, int _power, int _durability, int _price) where T : ScriptableObject
+    {
+        return Build.Set(ScriptableObject.CreateInstance<T>(), _prefix + "Sprite", Build.Sprite(_name), _prefix + "Name", _name,
+            _prefix + "Power", _power, _prefix + "Durability", _durability, _prefix + "Price", _price, _prefix + "Detail", _name + "（パワー" + _power + "）");
     }
 
     /// <summary> The player's state and the shared HUD (fish points, diamonds, rank, gauge, medal, scene buttons). </summary>
