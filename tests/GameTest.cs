@@ -16,6 +16,7 @@ public abstract class GameTest : IDisposable
     {
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(m_Dir, "data"));
         Environment.SetEnvironmentVariable("NCMB_STORE_DIR", Path.Combine(m_Dir, "ncmb"));
+        Environment.SetEnvironmentVariable("BUNDLE_DIR", Path.Combine(m_Dir, "bundles"));
         Application.ResetDataPath();
         Engine.Reset();
         Scenes.Register();

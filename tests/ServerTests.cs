@@ -8,6 +8,20 @@ using Xunit;
 /// <summary> The jobs that read or write the backend store (start-up checks, rankings, house ads, events, save transfer). </summary>
 public class ServerTests : GameTest
 {
+    /// <summary> Puts a bundle holding one data asset (its JSON) in the bundle store. </summary>
+    void Bundle(string _bundle, string _asset, string _json)
+    {
+        var dir = Path.Combine(m_Dir, "bundles", _bundle);
+        Directory.CreateDirectory(dir);
+        File.WriteAllText(Path.Combine(dir, _asset + ".json"), _json.Replace('\'', '"'));
+    }
+
+    /// <summary> An empty scene of that name, where the host has none yet, so that going there can be seen. </summary>
+    static void Placeholder(string _scene)
+    {
+        if (!Engine.HasScene(_scene)) { Engine.RegisterScene(_scene, () => { }); }
+    }
+
     string Store(string _name = "")
     {
         return Path.Combine(m_Dir, "ncmb", _name);
@@ -83,13 +97,15 @@ public class ServerTests : GameTest
     [InlineData("EVENTSETTING", "not json", "Start", "call EventCore GetAllEventData")]
     [InlineData("MONTHLY", "not json", "Start", "call EventCore GetAllEventData")]
     [InlineData("MIGRATION", "not json", "Migration", "call DataMigration SendMigrationCode")]
+    [InlineData("WEATHER", "not json", "Start", null)]
+    [InlineData("AssetBundle", "not json", "AssetLoad", null)]
     public void AFailedFetchShowsItsMessageAndGoesBackToTheTitle(string _class, string _records, string _scene, string _call)
     {
         Records(_class, _records);
         var host = Open(_scene);
         if (_call != null) { host.Execute(_call); }
         host.Execute("tick 0.5");
-        Assert.Equal("UiCore/SystemWindow(Clone)/Message: データが取得できませんでした。 / タイトルへ戻ります", Message());
+        Assert.Matches("^UiCore/SystemWindow\\(Clone\\)/Message: (データが取得|サーバーへ接続)できませんでした。? / タイトルへ戻ります$", Message());
         var scene = SceneManager.GetActiveScene().handle;
         host.Execute("call NormalPopUpWindow PushYes");
         Assert.Equal("Start", SceneManager.GetActiveScene().name);
@@ -145,10 +161,10 @@ public class ServerTests : GameTest
     [Fact]
     public void EventsLoadTheWeeklyEventItsRewardsTheMassAppearanceAndTheQueuedMissions()
     {
-        Records("EVENTSETTING", "[{'01_EVENTTYPE':'E2','02_EVENTTITLE':'Spring','03_EVENTACTIVE':true,'04_EVENTPOND':0},{'01_EVENTTYPE':'E1','02_EVENTTITLE':'Old','03_EVENTACTIVE':false,'04_EVENTPOND':0}]");
+        Records("EVENTSETTING", "[{'01_EVENTTYPE':'E2','02_EVENTTITLE':'Spring','03_EVENTACTIVE':true,'04_EVENTPOND':2},{'01_EVENTTYPE':'E1','02_EVENTTITLE':'Old','03_EVENTACTIVE':false,'04_EVENTPOND':0}]");
         Records("EVENTREWARD", "[{'01_REWARDNUMBER':2,'02_REWARDTYPE':'1','03_REWARDTYPENUMBER':0,'04_REWARDCOUNT':3,'05_EVENTPOINT':200,'06_REWARDCAPTURETYPENUMBER':0},"
             + "{'01_REWARDNUMBER':1,'02_REWARDTYPE':'0','03_REWARDTYPENUMBER':0,'04_REWARDCOUNT':500,'05_EVENTPOINT':100,'06_REWARDCAPTURETYPENUMBER':0}]");
-        Records("MASSGENERATION", "[{'01_PONDID':'0','02_CREATURE':'NA001'}]");
+        Records("MASSGENERATION", "[{'01_PONDID':'0','02_CREATURE':'NA003'},{'01_PONDID':'1','02_CREATURE':'NA001'}]");
         const string mission = "{'Number':#,'Target':'NA00#','CaptureLimit':5,'Incentive':'0','IncentiveTypeNumber':0,'IncentiveCount':100}";
         Records("MONTHLY", "[" + mission.Replace("#", "2") + "," + mission.Replace("#", "1") + "]");
         Records("ONAIR", "[" + mission.Replace("#", "3") + "]");
@@ -160,7 +176,7 @@ public class ServerTests : GameTest
         Assert.Equal("E2 Spring True", events.m_EventSettingData.eventCode + " " + events.m_EventSettingData.eventName + " " + events.m_EventSettingData.eventIsActive);
         Assert.Equal(new[] { "1 FishPoint 500 100", "2 Diamond 3 200" },
             events.m_EventRewardList.Select(r => r.rewardNumber + " " + r.GetItemType() + " " + r.rewardCount + " " + r.eventPoint));
-        Assert.False(events.m_MassGenerationData.isEvent);
+        Assert.Equal("1 NA001 True", events.m_MassGenerationData.pondId + " " + events.m_MassGenerationData.massGenerationCreature + " " + events.m_MassGenerationData.isEvent);
         Assert.Equal(new[] { "NA001" }, events.m_MonthlyData.Select(m => m.missionTarget));
         Assert.Empty(events.m_MonthHeadData);
         Assert.Equal(new[] { "NA003" }, events.m_OnAirData.Select(m => m.missionTarget));
@@ -207,5 +223,76 @@ public class ServerTests : GameTest
         host.Execute("scene Migration");
         host.Execute("call DataMigration DelateData");
         Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "SData")));
+    }
+
+    [Fact]
+    public void DownloadAsksTheSizeThenFetchesAndRegistersTheBundlesWhoseContentIsFoundThenGoesToTheMap()
+    {
+        Records("AssetBundle", "[{'Name':'cd01','Size':1200},{'Name':'ponddata5','Size':3500000}]");
+        Bundle("bundle_ab_cd01", "cd01", "{'collectionNumber':'cd01','collectionName':'Star beetle','collectionApperData':{'location':{'startLongitude':135,'startLatitude':34,'endLongitude':136,'endLatitude':35},"
+            + "'time':{'startTime':0,'endTime':23,'startMonth':1,'endMonth':12},'weather':{'startTemperture':-50,'endTemperture':60,'weather':['Sun']}}}");
+        Bundle("bundle_ab_ponddata5", "PondData5", "{'pondID':'5','name':'Star pond','prefecture':'Oosaka'}");
+        Placeholder("Map");
+        Placeholder("TutorialFrick1");
+        var host = Launch();
+        host.Execute("call PlayerCore SetTutorialFase 5");
+        host.Execute("call StartSetting KiyakuYes");
+        host.Execute("call StartSetting TransitionLoadScene");
+        host.Execute("tick 0.1");
+        Assert.EndsWith("3MB / 追加DLCがあります。 / ダウンロードを開始してもよろしいですか？", Message());
+        host.Execute("call NormalPopUpWindow PushYes");
+        Assert.Contains("AssetBundleLoader/count: 1/2", Host.Texts());
+        host.Execute("tick 0.2");
+        Assert.Contains("AssetBundleLoader/notice: COMPLETE", Host.Texts());
+        Assert.Contains("AssetBundleLoader/count: 2/2", Host.Texts());
+        Assert.Equal(new[] { "bundle_ab_cd01" }, AssetCore.Instance.m_CollectionAssetList);
+        Assert.Equal(new[] { "bundle_ab_ponddata5" }, AssetCore.Instance.m_SpriteAssetList);
+        Assert.Equal(new[] { 5 }, PondCore.Instance.GetAssetBundlePondIDList());
+        Assert.Equal("Star pond", PondCore.Instance.GetAssetBundlePondData("5").name);
+        Assert.Equal("Star beetle", CollectionCore.Instance.GetCollectionData("cd01").collectionName);
+        Assert.Equal(new[] { "cd01" }, CollectionCore.Instance.GetCreatureCollectionDataList(135.5f, 34.7f, WeatherCore.Prefecture.Oosaka, 20, Weather.Sun).Select(c => c.collectionNumber));
+        host.Execute("tick 1");
+        Assert.Equal("Map", SceneManager.GetActiveScene().name);
+
+        // The next start finds both bundles downloaded: no question, and on to the tutorial round at phase 3.
+        host.Execute("scene Start");
+        host.Execute("call PlayerCore SetTutorialFase 3");
+        host.Execute("call StartSetting TransitionLoadScene");
+        host.Execute("tick 1.3");
+        Assert.Equal("TutorialFrick1", SceneManager.GetActiveScene().name);
+        Assert.Equal(new[] { "bundle_ab_cd01", "bundle_ab_cd01" }, AssetCore.Instance.m_CollectionAssetList);
+    }
+
+    [Fact]
+    public void AFailedDownloadOffersRetryWhichFetchesTheBundlesByName()
+    {
+        Records("AssetBundle", "[{'Name':'cd01','Size':1200}]");
+        Directory.CreateDirectory(Path.Combine(m_Dir, "bundles"));
+        Placeholder("TutorialMap1");
+        var host = Open("AssetLoad");
+        host.Execute("tick 0.1");
+        host.Execute("call NormalPopUpWindow PushYes");
+        host.Execute("tick 0.2");
+        Assert.Contains("AssetBundleLoader/notice: FAILED", Host.Texts());
+        Assert.DoesNotContain(Host.Texts(), t => t.StartsWith("AssetBundleLoader/count"));
+        Assert.True(GameObject.Find("RetryButton").activeSelf);
+
+        Bundle("bundle_ab_cd01", "cd01", "{'collectionNumber':'cd01'}");
+        host.Execute("call AssetBundleLoader Retry");
+        host.Execute("tick 1.2");
+        Assert.True(Directory.Exists(Path.Combine(Caching.CachePath, "bundle_ab_cd01")));
+        Assert.Equal("TutorialMap1", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void ServerWeatherOverridesTheTableForItsDateAndHours()
+    {
+        // Counter weather (DataTests): Tokyo 1 July is Sun at every hour, Tokyo 5 July 12h is Rain.
+        Records("WEATHER", "[{'01_Weather':3,'02_Month':7,'03_Day':1,'04_Hour_Start':10,'05_Hour_End':12},{'01_Weather':99,'02_Month':7,'03_Day':5,'04_Hour_Start':12,'05_Hour_End':12}]");
+        var host = Launch();
+        host.Execute("tick 0.1");
+        var tokyo = WeatherCore.Instance.GetWeatherList(WeatherCore.Prefecture.Tokyo, new DateTime(2030, 7, 1));
+        Assert.Equal("Sun Snow Snow Snow Sun", string.Join(" ", tokyo.Skip(9).Take(5)));
+        Assert.Equal(Weather.Sun, WeatherCore.Instance.GetTargetWeather(WeatherCore.Prefecture.Tokyo, new DateTime(2024, 7, 5, 12, 0, 0)));
     }
 }

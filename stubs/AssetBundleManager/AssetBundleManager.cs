@@ -8,6 +8,8 @@
 // (progress of the bundle 0..1, bundle index, complete, error) to the callback; when every bundle is
 // in, it reports (1, count, true, null). An error (store or bundle missing, copy failure) is
 // reported once with the index of the failing bundle, and the download stops there.
+// A downloaded bundle is marked in PlayerPrefs ("assetbundlecache_" + NAME = 1), as the game
+// expects when it leaves cached bundles out of the download size it asks about.
 // GetAllAssetBundleName lists the downloaded bundles; GetAsset loads from the downloaded copy.
 // The base URL and version given to Initialize are only logged.
 using System;
@@ -21,6 +23,8 @@ public static class AssetBundleManager
 {
     static readonly Dictionary<string, UnityEngine.Object> s_Loaded = new Dictionary<string, UnityEngine.Object>();
     static string[] s_Requested;
+    /// <summary> The PlayerPrefs key prefix that marks a bundle as downloaded (the game checks it before asking to download). </summary>
+    const string CachedKey = "assetbundlecache_";
 
     /// <summary> The bundle store that stands in for the server. </summary>
     public static string StorePath
@@ -114,6 +118,8 @@ public static class AssetBundleManager
 
     static IEnumerator Download(string[] names, Action<float, int, bool, string> callback)
     {
+        // As from a server, even a missing bundle is answered on a later frame, never within the call.
+        yield return null;
         for (int i = 0; i < names.Length; i++)
         {
             var source = Path.Combine(StorePath, names[i]);
@@ -152,6 +158,7 @@ public static class AssetBundleManager
             }
             catch (Exception e) { error = e.Message; }
             if (error != null) { Report(callback, 1f, i, false, error); yield break; }
+            PlayerPrefs.SetInt(CachedKey + names[i], 1);
             Debug.Log("[AssetBundleManager] Downloaded " + names[i] + " (" + files.Length + " files)");
         }
         s_Loaded.Clear();

@@ -217,18 +217,25 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         internal static Dictionary<string, object> s_Values;
+        static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
         static Dictionary<string, object> Values
         {
             get
             {
                 if (s_Values != null) { return s_Values; }
-                var file = Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
+                var file = FilePath;
                 s_Values = File.Exists(file) ? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(file))
                                              : new Dictionary<string, object>();
                 return s_Values;
             }
         }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
+        /// <summary> Sets the value and writes the file at once (Unity writes it on quit). </summary>
+        public static void SetInt(string key, int value)
+        {
+            Values[key] = value;
+            File.WriteAllText(FilePath, JsonConvert.SerializeObject(Values));
+        }
     }
 
     public static class Debug
