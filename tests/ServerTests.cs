@@ -185,6 +185,27 @@ public class ServerTests : GameTest
     }
 
     [Fact]
+    public void WithNoRecordsNoEventIsOnNoRankIsKnownAndNothingIsDownloaded()
+    {
+        Directory.CreateDirectory(Path.Combine(m_Dir, "bundles"));
+        Placeholder("TutorialMap1");
+        var host = Launch();
+        host.Execute("call EventCore GetAllEventData");
+        host.Execute("tick 0.3");
+        Assert.False(EventCore.Instance.m_EventSettingData.eventIsActive);
+        Assert.False(EventCore.Instance.m_MassGenerationData.isEvent);
+        Assert.Empty(EventCore.Instance.m_EventRewardList);
+        Assert.Empty(EventCore.Instance.m_MonthlyData.Concat(EventCore.Instance.m_OnAirData));
+        Assert.Empty(RankingCore.Instance.m_RankClass);
+        host.Execute("call StartSetting KiyakuYes");
+        host.Execute("call StartSetting TransitionLoadScene");
+        host.Execute("tick 0.2");
+        Assert.Null(Message());
+        host.Execute("tick 1");
+        Assert.Equal("TutorialMap1", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
     public void SaveTransferHandsTheSaveToAnotherDataFolderAndLocksThisDevice()
     {
         var host = Open("Migration");

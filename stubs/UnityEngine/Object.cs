@@ -242,7 +242,12 @@ namespace UnityEngine
                     if (t == typeof(string)) { v = ""; }
                     else if (t.IsArray) { v = Array.CreateInstance(t.GetElementType(), 0); }
                     else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) { v = Activator.CreateInstance(t); }
-                    else if (IsSerializableClass(t)) { v = Activator.CreateInstance(t, true); }
+                    else if (IsSerializableClass(t))
+                    {
+                        // As Unity does, a class without a parameterless constructor is made without calling one.
+                        v = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                            ? Activator.CreateInstance(t, true) : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
+                    }
                     if (v != null) { f.SetValue(target, v); }
                 }
                 if (v != null && IsSerializableClass(v.GetType())) { FillDefaults(v, depth + 1); }
@@ -255,8 +260,7 @@ namespace UnityEngine
         static bool IsSerializableClass(Type t)
         {
             return t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(t)
-                && !typeof(Delegate).IsAssignableFrom(t) && t != typeof(string) && !t.IsArray && !t.IsGenericType
-                && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+                && !typeof(Delegate).IsAssignableFrom(t) && t != typeof(string) && !t.IsArray && !t.IsGenericType;
         }
 
         /// <summary> A listener wired to an object of the original points at its copy. </summary>
