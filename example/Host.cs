@@ -83,6 +83,10 @@ public class Host
             case "field":
                 m_Out.WriteLine(rest[1] + " = " + JsonConvert.SerializeObject(Build.Get(Live(rest[0]), rest[1])));
                 break;
+            case "set":
+                var field = Live(rest[0]).GetType().GetField(rest[1]);
+                field.SetValue(Live(rest[0]), Convert(string.Join(" ", rest.Skip(2)), field.FieldType));
+                break;
             default:
                 throw new ArgumentException("unknown command " + args[0]);
         }
@@ -152,7 +156,21 @@ public class Host
     static object Convert(string _s, Type _type)
     {
         if (_type.IsEnum) { return Enum.Parse(_type, _s); }
+        if (_type.IsGenericType && _type.GetGenericTypeDefinition() == typeof(List<>)) { return List(_s, _type); }
         return System.Convert.ChangeType(_s, _type, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary> A list argument: items split by commas, each item's constructor arguments by colons (NA001:100,NA009:5). </summary>
+    static object List(string _s, Type _type)
+    {
+        var list = (System.Collections.IList)Activator.CreateInstance(_type);
+        foreach (var item in _s.Split(','))
+        {
+            var values = item.Split(':');
+            var ctor = _type.GetGenericArguments()[0].GetConstructors().First(c => c.GetParameters().Length == values.Length);
+            list.Add(ctor.Invoke(ctor.GetParameters().Select((p, i) => Convert(values[i], p.ParameterType)).ToArray()));
+        }
+        return list;
     }
 
     /// <summary> Prints the scene, the texts that are shown, the music playing and the open pop-ups. </summary>
@@ -178,6 +196,14 @@ public class Host
         {
             var on = anim.Parameters.Where(p => true.Equals(p.Value)).Select(p => p.Key).ToList();
             if (on.Count > 0) { m_Out.WriteLine("  " + PathOf(anim.transform) + ": " + string.Join(", ", on)); }
+        }
+        foreach (var body in Engine.LiveObjects().Where(g => g.activeInHierarchy && g.GetComponent<SpriteRenderer>() != null && g.GetComponent<Collider2D>() != null))
+        {
+            var screen = Camera.main == null ? Vector3.zero : Camera.main.WorldToScreenPoint(body.transform.position);
+            if (screen.x >= 0f && screen.x <= Screen.width && screen.y >= 0f && screen.y <= Screen.height)
+            {
+                m_Out.WriteLine("  " + body.name + " (" + body.GetComponent<SpriteRenderer>().sprite?.name + ") at screen " + (int)screen.x + " " + (int)screen.y);
+            }
         }
     }
 

@@ -574,6 +574,20 @@ public class FrickManager : MonoBehaviour
             }
         }
 
+        //イベントミッションの生物番号(イベントのデータと同じ順番)
+        for (int i = 0; i < SingletonMonoBehaviour<EventCore>.Instance.m_OnAirData.Count; i++)
+        {
+            m_OnAirTarget.Add(SingletonMonoBehaviour<EventCore>.Instance.m_OnAirData[i].missionTarget);
+        }
+        for (int i = 0; i < SingletonMonoBehaviour<EventCore>.Instance.m_MonthHeadData.Count; i++)
+        {
+            m_MonthHeadTarget.Add(SingletonMonoBehaviour<EventCore>.Instance.m_MonthHeadData[i].missionTarget);
+        }
+        for (int i = 0; i < SingletonMonoBehaviour<EventCore>.Instance.m_MonthlyData.Count; i++)
+        {
+            m_MonthlyTarget.Add(SingletonMonoBehaviour<EventCore>.Instance.m_MonthlyData[i].missionTarget);
+        }
+
     }
 
     bool CheckTargetCapture(string _id)

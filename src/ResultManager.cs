@@ -185,7 +185,7 @@ public class ResultManager : MonoBehaviour
     private bool IsNextRank(double _point,int _rank)
     {
         //足したユーザーのランクポイント　と　ヤバかったら次のランクのポイントに比較して、範囲外ならランクアップします
-        if (_point + SingletonMonoBehaviour<FrickCore>.Instance.m_GetFishPoint > SingletonMonoBehaviour<PlayerCore>.Instance.NextNeedRankPoint(_rank))
+        if (_point + SingletonMonoBehaviour<FrickCore>.Instance.m_GetFishPoint >= SingletonMonoBehaviour<PlayerCore>.Instance.NextNeedRankPoint(_rank))
         {
             return true;
         }

@@ -12,6 +12,10 @@ public static partial class Scenes
         Engine.RegisterScene("Start", Title);
         Engine.RegisterScene("AssetLoad", AssetLoad);
         Engine.RegisterScene("Migration", Migration);
+        Engine.RegisterScene("Frick", Frick);
+        Engine.RegisterScene("TutorialFrick1", TutorialFrick1);
+        Engine.RegisterScene("FrickPlayTest", FrickPlayTest);
+        Engine.RegisterScene("Result", Result);
     }
 
     /// <summary> The scene's main camera (orthographic, tagged MainCamera). </summary>

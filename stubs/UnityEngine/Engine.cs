@@ -70,6 +70,8 @@ namespace UnityEngine
 
         public static void Frame()
         {
+            // Destroys asked between frames (by the host's calls) complete first, as at the end of the frame that asked.
+            RunDestroys();
             Time.Advance(FrameSeconds);
             RunStarts();
             Physics2D.Step();

@@ -218,7 +218,9 @@ namespace UnityEngine
             if (t.IsValueType) { return v; }
             if (t.IsDefined(typeof(SerializableAttribute), false) || engineOwned || t.Assembly == typeof(Object).Assembly)
             {
-                var copy = Activator.CreateInstance(t, true);
+                // As Unity's serializer does, a class without a parameterless constructor is copied without calling one.
+                var copy = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                    ? Activator.CreateInstance(t, true) : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
                 CopyFields(v, copy, map);
                 return copy;
             }
