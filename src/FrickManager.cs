@@ -685,17 +685,18 @@ public class FrickManager : MonoBehaviour
     //%リストを補正する
     void CorrectionPercentList()
     {
-        // Rare species, those with collectionRare above 1, have their cumulative bound multiplied
-        // by the pond rank. This has to run after CreatePercentList has filled the list to the
-        // same length.
+        // Rare species, those with collectionRare above 1, have their appearance rate multiplied
+        // by the pond rank, and every later cumulative bound moves up by what was added. This has
+        // to run after CreatePercentList has filled the list to the same length.
+        int added = 0;
         for (int i = 0; i < m_CreateCollectionData.Count; i++)
         {
             //レアはエリアランク補正
             if (m_CreateCollectionData[i].collectionRare > 1)
             {
-                m_PercentList[i] = m_PercentList[i] * SingletonMonoBehaviour<FrickCore>.Instance.m_PondRank;
+                added += m_CreateCaptures[i].createCreaturePercent * (SingletonMonoBehaviour<FrickCore>.Instance.m_PondRank - 1);
             }
-
+            m_PercentList[i] += added;
         }
 
     }
@@ -792,12 +793,8 @@ public class FrickManager : MonoBehaviour
     //リストからランダムに生き物番号を渡す
     private int GetCreateCaptureNumber()
     {
-        int maxPappers = 0;
-
-        for (int i = 0; i < m_CreateCaptures.Count; i++)
-        {
-            maxPappers += m_CreateCaptures[i].createCreaturePercent;
-        }
+        //補正後の累計が上限
+        int maxPappers = m_PercentList[m_PercentList.Count - 1];
 
         //確率からランダム
         int rnd = Random.Range(0, maxPappers);

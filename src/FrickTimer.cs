@@ -25,7 +25,7 @@ public class FrickTimer : MonoBehaviour
 
     public void SetExtraBoost(int _boost)
     {
-        m_ExtraBoost = _boost;
+        m_ExtraBoost += _boost;
         UpdateInfo();
     }
 

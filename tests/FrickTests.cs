@@ -228,8 +228,26 @@ public class FrickTests : GameTest
     }
 
     /// <summary>
+    /// On a pond of rank 2 the rare creatures' rates count twice, and every creature keeps a share
+    /// of the draw, so a boss drawn from the whole list (no local boss) is found among the big ones.
+    /// </summary>
+    [Fact]
+    public void RareCreaturesWeighMoreByPondRankYetEveryCreatureCanBeDrawn()
+    {
+        var host = Launch();
+        FrickCore.Instance.SetFrickData(new List<FrickCore.FrickData> { new FrickCore.FrickData("NA001", 100), new FrickCore.FrickData("AL011", 20),
+            new FrickCore.FrickData("NA003", 60), new FrickCore.FrickData("NA009", 5) });
+        FrickCore.Instance.m_PondRank = 2;
+        FrickCore.Instance.SetBossData(6);
+        host.Execute("scene Frick");
+        Assert.Equal(new[] { 100, 140, 200, 210 }, FrickManager.main.m_PercentList);
+        Assert.Equal("NA009", FrickManager.main.GetBossCreatureInfo().creatureId);
+    }
+
+    /// <summary>
     /// Time up saves the round: collection records, fish points, the daily and event missions'
-    /// progress, and uses up the net and the boost; the result board comes up 2.5 s later.
+    /// progress, and uses up the net and the boost (whose time adds to the extension's); the result
+    /// board comes up 2.5 s later.
     /// </summary>
     [Fact]
     public void TimeUpSavesRecordsPointsAndMissionsAndUsesUpTheNetAndBoost()
@@ -246,13 +264,15 @@ public class FrickTests : GameTest
         host.Execute("call FrickWindow CallBoostUI");
         host.Execute("call BoostNode SetFrickBase");
         Assert.Equal("延長タイマー", Text("FrickCanvas/FrickWindow/FrickBase/Boost/Name"));
+        host.Execute("call FrickWindow AddBoost");
+        host.Execute("call NormalPopUpWindow PushYes");
         Start(host, false);
-        Assert.Equal("58", Text("FrickCanvas/FrickTimer"));
+        Assert.Equal("73", Text("FrickCanvas/FrickTimer"));
         host.Execute("drag 375 700 375 600 0.3");
         host.Execute("tick 8");
         var caught = FrickManager.main.m_CaptureCount;
         Assert.True(caught > 0);
-        host.Execute("tick 60");
+        host.Execute("tick 75");
         Assert.False(Object.FindObjectOfType<ResultManager>() == null);
         var records = FrickCore.Instance.m_CaptureDataList;
         Assert.Equal(caught, records.Sum(d => d.captureCount));
