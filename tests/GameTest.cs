@@ -35,6 +35,20 @@ public abstract class GameTest : IDisposable
         return host;
     }
 
+    /// <summary> Clicks a button as a tap would: only an interactable, active one runs its listeners. </summary>
+    protected static void Click(UnityEngine.UI.Button _button)
+    {
+        _button.OnPointerClick(new UnityEngine.EventSystems.PointerEventData());
+        Engine.Frame();
+    }
+
+    /// <summary> Puts a server class's records (a JSON array, ' for ") in the local store. </summary>
+    protected void ServerRecords(string _class, string _json)
+    {
+        Directory.CreateDirectory(Path.Combine(m_Dir, "ncmb"));
+        File.WriteAllText(Path.Combine(m_Dir, "ncmb", _class + ".json"), _json.Replace('\'', '"'));
+    }
+
     public void Dispose()
     {
         Engine.Reset();

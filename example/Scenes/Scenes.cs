@@ -11,6 +11,8 @@ public static partial class Scenes
     {
         Engine.RegisterScene("Start", Title);
         Engine.RegisterScene("AssetLoad", AssetLoad);
+        Engine.RegisterScene("Collection", Collection);
+        Engine.RegisterScene("Mission", Mission);
     }
 
     /// <summary> The scene's main camera (orthographic, tagged MainCamera). </summary>
