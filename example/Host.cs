@@ -50,6 +50,9 @@ public class Host
         var rest = args.Skip(1).ToArray();
         switch (args[0])
         {
+            case "static":
+                m_Out.WriteLine(CallStatic(rest[0], rest[1], rest.Skip(2).ToArray()) ?? "(done)");
+                break;
             case "scene":
                 SceneManager.LoadScene(rest[0]);
                 Engine.Frame();
@@ -181,5 +184,19 @@ public class Host
     public static string PathOf(Transform _t)
     {
         return _t.parent == null ? _t.name : PathOf(_t.parent) + "/" + _t.name;
+    }
+
+    /// <summary>
+    /// Calls a public static method of a class that no object holds (e.g. AESCryption); byte arrays
+    /// go in and come out as base64.
+    /// </summary>
+    public static object CallStatic(string _type, string _method, params string[] _args)
+    {
+        var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(_type)).First(t => t != null);
+        var method = type.GetMethods(BindingFlags.Static | BindingFlags.Public).First(m => m.Name == _method && m.GetParameters().Length == _args.Length);
+        var values = method.GetParameters().Select((p, i) => p.ParameterType == typeof(byte[]) ? System.Convert.FromBase64String(_args[i]) : Convert(_args[i], p.ParameterType)).ToArray();
+        var result = method.Invoke(null, values);
+        Engine.Frame();
+        return result is byte[] ? System.Convert.ToBase64String((byte[])result) : result;
     }
 }

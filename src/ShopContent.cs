@@ -13,6 +13,10 @@ public class ShopContent : MonoBehaviour
     private List<GameObject> m_CaptureContent = new List<GameObject>();
     private List<GameObject> m_FishPointContent = new List<GameObject>();
 
+    // フィッシュポイントの商品（同じ番号の獲得ポイントとダイヤの価格）
+    public List<int> m_FishPoint = new List<int>();
+    public List<int> m_DiaPrice = new List<int>();
+
     private void Start()
     {
         CreateAllShopObjects();
@@ -78,6 +82,18 @@ public class ShopContent : MonoBehaviour
 
             ShopNode sn = go.GetComponent<ShopNode>();
             sn.SetCaptureItem(SingletonMonoBehaviour<ItemCore>.Instance.m_ZibikiItems[i], i);
+        }
+
+        //フィッシュポイント
+        for (int i = 0; i < m_FishPoint.Count; i++)
+        {
+            GameObject go = Instantiate(m_ShopNode, Vector3.zero, Quaternion.identity);
+            go.transform.SetParent(this.transform);
+            go.transform.localScale = Vector3.one;
+            m_FishPointContent.Add(go);
+
+            ShopNode sn = go.GetComponent<ShopNode>();
+            sn.SetFishPointItem(m_FishPoint[i], m_DiaPrice[i]);
         }
     }
 

@@ -65,6 +65,7 @@ public static partial class Scenes
         player.m_UserRankGauge = Build.Add<Image>("RankGauge", hud.transform);
         player.m_Medal = Build.Add<Image>("Medal", hud.transform);
         player.m_FishPointShop = Build.Add<Animator>("FishPointShop", hud.transform);
+        FishPointShop(player, hud.transform);
         Build.Set(hud.gameObject.AddComponent<TransitionButton>(), "m_InitGet", true);
         player.m_RankTable = Resources.Load<Entity_RankTable>("RankTable");
         foreach (var medal in new[] { "Bronze", "Iron", "Silver", "Gold", "Platinam", "Diamond" })
@@ -74,6 +75,21 @@ public static partial class Scenes
         player.m_HideUI = new[] { hud.gameObject };
         player.m_HideUIScene = new[] { SceneCore.SceneType.Start, SceneCore.SceneType.AssetLoad, SceneCore.SceneType.Frick,
             SceneCore.SceneType.Result, SceneCore.SceneType.Ending, SceneCore.SceneType.FrickPlayTest };
+    }
+
+    /// <summary> The HUD's diamond-to-fish-point exchange panel: opened from the HUD, one button per pack. </summary>
+    static void FishPointShop(PlayerCore _player, Transform _hud)
+    {
+        var shop = _player.m_FishPointShop.gameObject.AddComponent<FishPointShop>();
+        shop.m_FishPoint.AddRange(FishPointPacks);
+        shop.m_DiaPrice.AddRange(FishPointPrices);
+        for (int i = 0; i < FishPointPacks.Length; i++)
+        {
+            int n = i;
+            Build.Button("Buy" + FishPointPacks[i], shop.transform, () => shop.BuyFishPoint(n));
+        }
+        Build.Button("Close", shop.transform, _player.CloseFishPointShop);
+        Build.Button("FishPointShopButton", _hud, _player.OpenFishPointShop);
     }
 
     /// <summary> The system pop-up canvas and its window prefab (message, yes and no). </summary>

@@ -13,6 +13,8 @@ public static partial class Scenes
         Engine.RegisterScene("AssetLoad", AssetLoad);
         Engine.RegisterScene("Collection", Collection);
         Engine.RegisterScene("Mission", Mission);
+        Engine.RegisterScene("Shop", Shop);
+        Engine.RegisterScene("ShopSpace", ShopSpace);
     }
 
     /// <summary> The scene's main camera (orthographic, tagged MainCamera). </summary>
