@@ -15,6 +15,7 @@ public static partial class Scenes
         Engine.RegisterScene("Mission", Mission);
         Engine.RegisterScene("Shop", Shop);
         Engine.RegisterScene("ShopSpace", ShopSpace);
+        Engine.RegisterScene("Gacha", Gacha);
     }
 
     /// <summary> The scene's main camera (orthographic, tagged MainCamera). </summary>
