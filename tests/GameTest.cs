@@ -49,6 +49,17 @@ public abstract class GameTest : IDisposable
         File.WriteAllText(Path.Combine(m_Dir, "ncmb", _class + ".json"), _json.Replace('\'', '"'));
     }
 
+    /// <summary> What the game printed (Debug.Log) while the action ran. </summary>
+    protected static string Logged(Action _action)
+    {
+        var log = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(log);
+        try { _action(); }
+        finally { Console.SetOut(console); }
+        return log.ToString();
+    }
+
     public void Dispose()
     {
         Engine.Reset();

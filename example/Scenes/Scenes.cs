@@ -16,6 +16,7 @@ public static partial class Scenes
         Engine.RegisterScene("Shop", Shop);
         Engine.RegisterScene("ShopSpace", ShopSpace);
         Engine.RegisterScene("Gacha", Gacha);
+        Engine.RegisterScene("Album", Album);
     }
 
     /// <summary> The scene's main camera (orthographic, tagged MainCamera). </summary>

@@ -1,0 +1,56 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary> The album: pond slots with their latest photo, the pick-up view, deleting and sharing. </summary>
+public class AlbumTests : GameTest
+{
+    /// <summary> Saves a photo of the pond as the pond scene does: capture, then file it under the next free number. </summary>
+    static void Photo(string _pond, string _comment, DateTime _date)
+    {
+        DiaryCore.Instance.IsSaveImagePath(_pond);
+        DiaryCore.Instance.m_SetDateTime = _date;
+        DiaryCore.Instance.m_SetImagePondName = _pond;
+        Application.CaptureScreenshot(DiaryCore.Instance.m_SetImagePath);
+        DiaryCore.Instance.SaveDiary(_pond, _comment, DiaryCore.Instance.GetNotUseNumber(_pond));
+    }
+
+    static string Shown(string _path)
+    {
+        return Host.Texts().Where(t => t.StartsWith("UICanvas/Diary/" + _path + ": ")).Select(t => t.Substring(t.IndexOf(": ") + 2)).SingleOrDefault();
+    }
+
+    [Fact]
+    public void TheAlbumShowsEachPondsPhotosPagesThroughThemDeletesOneAfterAskingAndSharesOne()
+    {
+        var host = Launch();
+        // The ponds the map has unlocked.
+        PondCore.Instance.m_UnlockedPondNames.AddRange(new[] { "PondData1", "PondData2" });
+        Photo("PondData1", "一枚目", new DateTime(2024, 7, 1, 9, 0, 0));
+        PlayerCore.Instance.AddPictureHolder("PondData1");
+        Photo("PondData1", "二枚目", new DateTime(2024, 7, 2, 9, 0, 0));
+        host.Execute("scene Album");
+        Assert.Equal("二枚目", Shown("Album0/Comment"));
+        Assert.Equal("PondData2 / 写真がありません", Shown("Album1/Comment"));
+        Assert.False(GameObject.Find("Diary").transform.Find("Album2").gameObject.activeSelf);
+        host.Execute("call Diary NextAlbumImage");
+        Assert.Equal("1/1", Shown("PageNumber"));
+
+        host.Execute("call Diary PickUpCanvas 0");
+        Assert.Equal(new[] { "一枚目", "1/2" }, new[] { "PickComment", "PickPage" }.Select(p => Host.Texts().Single(t => t.StartsWith("UICanvas/PickUp/" + p + ": ")).Split(new[] { ": " }, 2, StringSplitOptions.None)[1]));
+        host.Execute("call Diary NextPicture");
+        Assert.Contains("UICanvas/PickUp/PickComment: 二枚目", Host.Texts());
+        Assert.False(GameObject.Find("PickUp").transform.Find("NextPicture").gameObject.activeSelf);
+        Assert.Contains("image=\"" + Application.persistentDataPath + "/PondData1ScreenShot2.png\"", Logged(() => host.Execute("call Diary SNSButton")));
+
+        host.Execute("call Diary DestroyPopUp");
+        Assert.True(DiaryCore.Instance.CheckDiary("PondData1", 2));
+        Assert.Contains("UiCore/SystemWindow(Clone)/Message: 本当にこの写真を削除しますか？", Host.Texts());
+        host.Execute("call NormalPopUpWindow PushYes");
+        Assert.False(DiaryCore.Instance.CheckDiary("PondData1", 2));
+        Assert.True(DiaryCore.Instance.CheckDiary("PondData1", 1));
+        Assert.Null(GameObject.Find("PickUp"));
+        Assert.Equal("一枚目", Shown("Album0/Comment"));
+    }
+}
