@@ -215,6 +215,7 @@ public class EventCore : SingletonMonoBehaviour<EventCore>
     private void Start()
     {
         GetWeeklyEventData();
+        GetAllEventData();
     }
 
     #region DATA_FETCH

@@ -170,9 +170,8 @@ public class ServerTests : GameTest
         Records("ONAIR", "[" + mission.Replace("#", "3") + "]");
         Records("APPEARANCE", "[{'NUMBER':1,'STAGE':'Big pond','CAPTURE':'NA001,NA002','PERCENT':'10,20'}]");
         var host = Launch();
-        host.Execute("call EventCore GetAllEventData");
-        host.Execute("tick 0.5");
         var events = EventCore.Instance;
+        host.Execute("tick 0.5");
         Assert.Equal("E2 Spring True", events.m_EventSettingData.eventCode + " " + events.m_EventSettingData.eventName + " " + events.m_EventSettingData.eventIsActive);
         Assert.Equal(new[] { "1 FishPoint 500 100", "2 Diamond 3 200" },
             events.m_EventRewardList.Select(r => r.rewardNumber + " " + r.GetItemType() + " " + r.rewardCount + " " + r.eventPoint));
@@ -190,7 +189,7 @@ public class ServerTests : GameTest
         Directory.CreateDirectory(Path.Combine(m_Dir, "bundles"));
         Placeholder("TutorialMap1");
         var host = Launch();
-        host.Execute("call EventCore GetAllEventData");
+        Assert.NotNull(EventCore.Instance);
         host.Execute("tick 0.3");
         Assert.False(EventCore.Instance.m_EventSettingData.eventIsActive);
         Assert.False(EventCore.Instance.m_MassGenerationData.isEvent);
