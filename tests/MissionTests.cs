@@ -12,7 +12,6 @@ public class MissionTests : GameTest
         ServerRecords("MONTHLY", "[{'Number':1,'Target':'NA003','CaptureLimit':5,'Incentive':'1','IncentiveTypeNumber':0,'IncentiveCount':3}]");
         ServerRecords("ONAIR", "[{'Number':1,'Target':'AL011','CaptureLimit':2,'Incentive':'1','IncentiveTypeNumber':0,'IncentiveCount':3}]");
         var host = Open("Mission");
-        host.Execute("call EventCore GetAllEventData");
         host.Execute("tick 0.5");
         host.Execute("call EventCore SaveEventMission Monthly 0 3");
         // The rescue round counts captures; the count stops at the limit (7 + 5 of 10).

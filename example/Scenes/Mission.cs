@@ -16,7 +16,7 @@ public static partial class Scenes
         content.m_OnAirMissionNode = MissionNode("OnAirMissionNode", false);
         content.m_MonthHeadMissionNode = MissionNode("MonthHeadMissionNode", false);
         content.m_MonthlyMissionNode = MissionNode("MonthlyMissionNode", false);
-        content.m_DairyMissionNode = MissionNode("DairyMissionNode", true);
+        content.m_DairyMissionNode = MissionNode("DairyMissionNode", false);
         DailyMissions(canvas);
     }
 

@@ -17,6 +17,7 @@ public static partial class Scenes
         Engine.RegisterScene("ShopSpace", ShopSpace);
         Engine.RegisterScene("Gacha", Gacha);
         Engine.RegisterScene("Album", Album);
+        Engine.RegisterScene("Migration", Migration);
     }
 
     /// <summary> The scene's main camera (orthographic, tagged MainCamera). </summary>
