@@ -79,6 +79,9 @@ public class Host
             case "show":
                 Show();
                 break;
+            case "press":
+                Press(string.Join(" ", rest));
+                break;
             default:
                 throw new ArgumentException("unknown command " + args[0]);
         }
@@ -164,11 +167,36 @@ public class Host
         }
     }
 
-    /// <summary> "path: text" of every text shown on screen. </summary>
+    /// <summary>
+    /// Clicks the shown button named so or carrying that text (one that can be clicked first, then
+    /// in screen order), as a person taps what they read.
+    /// </summary>
+    public static void Press(string _label)
+    {
+        var button = Shown().SelectMany(g => g.GetComponents<UnityEngine.UI.Button>())
+                            .Where(b => b.name == _label || b.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == _label))
+                            .OrderBy(b => b.interactable ? 0 : 1).FirstOrDefault();
+        if (button == null) { throw new ArgumentException("no button " + _label); }
+        button.OnPointerClick(null);
+        Engine.Frame();
+    }
+
+    /// <summary> The shown objects in screen order: each root, then its children in sibling order. </summary>
+    static IEnumerable<GameObject> Shown()
+    {
+        return Engine.LiveObjects().Where(g => g.transform.parent == null).SelectMany(Tree).Where(g => g != null && g.activeInHierarchy);
+    }
+
+    static IEnumerable<GameObject> Tree(GameObject _go)
+    {
+        return new[] { _go }.Concat(_go.transform.Cast<Transform>().SelectMany(t => Tree(t.gameObject)));
+    }
+
+    /// <summary> "path: text" of every text shown on screen, in screen order. </summary>
     public static List<string> Texts()
     {
         var lines = new List<string>();
-        foreach (var go in Engine.LiveObjects().Where(g => g.activeInHierarchy))
+        foreach (var go in Shown())
         {
             var text = go.GetComponent<UnityEngine.UI.Text>();
             var tmp = go.GetComponent<TMPro.TextMeshProUGUI>();

@@ -53,9 +53,9 @@ public class LockCanvas : MonoBehaviour
 
 		switch (_data.type) {
 		case UnlockType.PondID:
-			// For PondID the id is used as an asset-bundle key here, while GetConditionJudge
-			// parses it as an int. It must hold a valid integer for both uses.
-			ret = SingletonMonoBehaviour<PondCore>.Instance.GetAssetBundlePondData (_data.id).name + "を解放した";
+			// For PondID the id names a built-in pond or else an asset-bundle one here, while
+			// GetConditionJudge parses it as an int. It must hold a valid integer for both uses.
+			ret = (SingletonMonoBehaviour<PondCore>.Instance.GetPondData ("PondData" + _data.id) ?? SingletonMonoBehaviour<PondCore>.Instance.GetAssetBundlePondData (_data.id)).name + "を解放した";
 			break;
 		case UnlockType.Rank:
 			ret = "Rank" + _data.count + "以上になる";

@@ -130,7 +130,7 @@ public class UnlockEvent : MonoBehaviour
         switch (_data.type)
         {
             case UnlockType.PondID:
-                string pondName = SingletonMonoBehaviour<PondCore>.Instance.GetAssetBundlePondData(_data.id).name;
+                string pondName = (SingletonMonoBehaviour<PondCore>.Instance.GetPondData("PondData" + _data.id) ?? SingletonMonoBehaviour<PondCore>.Instance.GetAssetBundlePondData(_data.id)).name;
                 text = pondName + "を解放した";
                 break;
             case UnlockType.Rank:

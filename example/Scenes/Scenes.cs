@@ -9,6 +9,7 @@ public static partial class Scenes
 {
     public static void Register()
     {
+        foreach (var map in new[] { "Map", "TutorialMap1", "TutorialMap2" }) { Engine.RegisterScene(map, Map); }
         Engine.RegisterScene("Start", Title);
         Engine.RegisterScene("AssetLoad", AssetLoad);
     }

@@ -10,6 +10,7 @@ public static partial class Scenes
         Build.Add<UpdateInfoCore>("UpdateInfoCore");
         var display = Build.Add<FishDisplayManager>("FishDisplayManager");
         display.m_fishPrefab = FishPrefab();
+        Build.Add<EventCore>("EventCore");
 
         var setting = Build.Add<StartSetting>("StartSetting");
         var terms = Build.Add<Animator>("KiyakuWindow", setting.transform).gameObject.AddComponent<UtilWindowAnim>();
