@@ -35,9 +35,9 @@ public class MapTests : GameTest
     /// <summary> A downloaded pond (made up) that needs pond 3 unlocked and rank 1. </summary>
     static void DownloadedPond()
     {
-        var dir = Path.Combine(Caching.CachePath, "bundle_ab_ponddata5");
+        var dir = Path.Combine(Caching.CachePath, "bundle_ab_ponddata6");
         Directory.CreateDirectory(dir);
-        File.WriteAllText(Path.Combine(dir, "PondData5.json"), ("{'pondID':'5','name':'さくら沼','depth':80,'prefecture':'Tokyo','mapLocation':{'x':0,'y':0},"
+        File.WriteAllText(Path.Combine(dir, "PondData6.json"), ("{'pondID':'6','name':'さくら沼','depth':80,'prefecture':'Tokyo','mapLocation':{'x':0,'y':0},"
             + "'unlockData':[{'type':'PondID','id':'3','count':0},{'type':'Rank','id':'','count':1}]}").Replace('\'', '"'));
     }
 
@@ -76,9 +76,9 @@ public class MapTests : GameTest
     }
 
     [Theory]
-    [InlineData(0, 0, "1+,2+,5,3,4")]
-    [InlineData(300, 0, "1+,2+,3+,5,4")]
-    [InlineData(0, 5, "1+,2+,4+,5,3")]
+    [InlineData(0, 0, "1+,2+,6,3,4")]
+    [InlineData(300, 0, "1+,2+,3+,6,4")]
+    [InlineData(0, 5, "1+,2+,4+,6,3")]
     public void APondUnlocksOnlyWhenEachOfItsConditionsIsMet(int _rankPoints, int _na003, string _ponds)
     {
         DownloadedPond();
@@ -157,16 +157,16 @@ public class MapTests : GameTest
         host.Execute("call MapList HomeButton");
         Assert.False(On("MapList/MapMenuAnim", "IsActive"));
 
-        Assert.Equal("1+,5+,2+,3+,4", Ponds());
+        Assert.Equal("1+,6+,2+,3+,4", Ponds());
         host.Execute("press SortPondAmount");
-        Assert.Equal("3+,2+,5+,1+,4", Ponds());
+        Assert.Equal("3+,2+,6+,1+,4", Ponds());
         host.Execute("press SortID");
-        Assert.Equal("1+,2+,3+,5+,4", Ponds());
+        Assert.Equal("1+,2+,3+,6+,4", Ponds());
         host.Execute("press SortPrefecture");
         Assert.StartsWith("3+,", Ponds());
         Assert.EndsWith(",4", Ponds());
         host.Execute("press SortPondAmount");
-        Assert.Equal("1+,5+,2+,3+,4", Ponds());
+        Assert.Equal("1+,6+,2+,3+,4", Ponds());
 
         host.Execute("press みずならの大池");
         Assert.True(On("LockCanvas"));

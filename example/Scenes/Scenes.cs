@@ -12,6 +12,7 @@ public static partial class Scenes
         foreach (var map in new[] { "Map", "TutorialMap1", "TutorialMap2" }) { Engine.RegisterScene(map, Map); }
         Engine.RegisterScene("Start", Title);
         Engine.RegisterScene("AssetLoad", AssetLoad);
+        Engine.RegisterScene("Migration", Migration);
     }
 
     /// <summary> The scene's main camera (orthographic, tagged MainCamera). </summary>
