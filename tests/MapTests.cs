@@ -48,31 +48,44 @@ public class MapTests : GameTest
     }
 
     [Fact]
-    public void TheMapUnlocksAPondWhoseConditionIsMetThroughItsEvent()
+    public void TheMapUnlocksThePondsWhoseConditionsAreMetOneCardAtATime()
     {
-        var host = Open("Map");
+        var host = Launch();
+        PlayerCore.Instance.AddUserRankPoint(300);
+        host.Execute("scene Map");
         Assert.True(On("UnlockEvent"));
+        Assert.Null(GameObject.Find("MapCanvas/WeeklyEvent/EventButton"));
         Assert.Equal(new[] { "けやき公園の池" }, Shown("MapCanvas/UnlockEvent/PondName"));
-        Assert.Equal("1+,2+,3,4", Ponds());
+        Assert.Equal("1+,2+,3+,4", Ponds());
         Assert.False(PondCore.Instance.GetUnlockPond(2));
 
         host.Execute("call UnlockEvent BGMStart");
         host.Execute("call UnlockEvent UnlockAnimButton");
         host.Execute("tick 1.1");
         Assert.Equal(new[] { "はじまりの池を解放した" }, Shown("MapCanvas/UnlockEvent/UnlockContent/UnlockNode(Clone)/UnlockText"));
-        Assert.Contains("ConditionEnd", UnityEngine.Object.FindObjectOfType<UnlockEvent>().GetComponent<Animator>().Triggers);
+        var anim = UnityEngine.Object.FindObjectOfType<UnlockEvent>().GetComponent<Animator>();
+        Assert.Contains("ConditionEnd", anim.Triggers);
         Assert.Contains("NewStage", Build.All<AudioSource>().Where(s => s.isPlaying && s.loop).Select(s => s.clip.name));
 
         host.Execute("press Next");
         Assert.True(PondCore.Instance.GetUnlockPond(2));
         Assert.False(PondCore.Instance.GetUnlockPond(3));
+        Assert.Contains("Replay", anim.Triggers);
+        Assert.Equal(new[] { "しらかば沼" }, Shown("MapCanvas/UnlockEvent/PondName"));
+        host.Execute("call UnlockEvent UnlockAnimButton");
+        host.Execute("tick 1.1");
+        Assert.Equal(new[] { "Rank3以上になる" }, Shown("MapCanvas/UnlockEvent/UnlockContent/UnlockNode(Clone)/UnlockText"));
+
+        host.Execute("press Next");
+        Assert.True(PondCore.Instance.GetUnlockPond(3));
+        Assert.False(PondCore.Instance.GetUnlockPond(4));
         Assert.False(On("UnlockEvent"));
         Assert.True(On("LoginBonus/LoginBonusPanelAnim"));
 
         host.Execute("scene Map");
         host.Execute("tick 0.2");
         Assert.False(On("UnlockEvent"));
-        Assert.Equal("1+,2+,3,4", Ponds());
+        Assert.Equal("1+,2+,3+,4", Ponds());
     }
 
     [Theory]

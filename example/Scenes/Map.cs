@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -19,7 +20,7 @@ public static partial class Scenes
         var list = Build.Fill(Build.Add<MapList>("MapList", canvas));
         var pond = Build.Fill(Build.Add<MapPond>("MapPond", canvas));
         Build.Button("GoPond", pond.transform, pond.ChangeScene);
-        Build.Fill(Build.Set(camera, "m_Mapond", pond, "m_SmoothStepSpeed", 1f));
+        Build.Fill(Build.Set(camera, "m_Mapond", pond));
         var ponds = Build.Add<MapPondContentParent>("PondList", list.transform);
         Build.Set(ponds, "m_MapPondContent", Build.Prefab("MapPondContent", go =>
         {
@@ -44,10 +45,8 @@ public static partial class Scenes
         Build.Button("Next", unlock.transform, unlock.NextPond);
 
         var login = Build.Fill(Build.Set(Build.Add<LoginBonus>("LoginBonus", canvas), "m_FishPointSprite", Build.Sprite("FishPoint")));
-        for (int i = 0; i < 5; i++)
-        {
-            ((System.Collections.Generic.List<LoginBonusContents>)Build.Get(login, "m_LoginContents")).Add(Build.Fill(Build.Add<LoginBonusContents>("Day" + (i + 1), login.transform)));
-        }
+        var days = (List<LoginBonusContents>)Build.Get(login, "m_LoginContents");
+        for (int i = 1; i <= 5; i++) { days.Add(Build.Fill(Build.Add<LoginBonusContents>("Day" + i, login.transform))); }
         Build.Button("CloseLogin", login.transform, login.CloseLoginPanel);
 
         var mission = Build.Fill(Build.Add<Mission>("Mission", canvas));
