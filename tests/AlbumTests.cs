@@ -25,14 +25,14 @@ public class AlbumTests : GameTest
     public void TheAlbumShowsEachPondsPhotosPagesThroughThemDeletesOneAfterAskingAndSharesOne()
     {
         var host = Launch();
-        // The ponds the map has unlocked.
-        PondCore.Instance.m_UnlockedPondNames.AddRange(new[] { "PondData1", "PondData2" });
-        Photo("PondData1", "一枚目", new DateTime(2024, 7, 1, 9, 0, 0));
-        PlayerCore.Instance.AddPictureHolder("PondData1");
-        Photo("PondData1", "二枚目", new DateTime(2024, 7, 2, 9, 0, 0));
+        // The map lists the ponds unlocked so far: はじまりの池, and けやき公園の池 that it opens.
+        host.Execute("scene Map");
+        Photo("はじまりの池", "一枚目", new DateTime(2024, 7, 1, 9, 0, 0));
+        PlayerCore.Instance.AddPictureHolder("はじまりの池");
+        Photo("はじまりの池", "二枚目", new DateTime(2024, 7, 2, 9, 0, 0));
         host.Execute("scene Album");
         Assert.Equal("二枚目", Shown("Album0/Comment"));
-        Assert.Equal("PondData2 / 写真がありません", Shown("Album1/Comment"));
+        Assert.Equal("けやき公園の池 / 写真がありません", Shown("Album1/Comment"));
         Assert.False(GameObject.Find("Diary").transform.Find("Album2").gameObject.activeSelf);
         host.Execute("call Diary NextAlbumImage");
         Assert.Equal("1/1", Shown("PageNumber"));
@@ -42,14 +42,14 @@ public class AlbumTests : GameTest
         host.Execute("call Diary NextPicture");
         Assert.Contains("UICanvas/PickUp/PickComment: 二枚目", Host.Texts());
         Assert.False(GameObject.Find("PickUp").transform.Find("NextPicture").gameObject.activeSelf);
-        Assert.Contains("image=\"" + Application.persistentDataPath + "/PondData1ScreenShot2.png\"", Logged(() => host.Execute("call Diary SNSButton")));
+        Assert.Contains("image=\"" + Application.persistentDataPath + "/はじまりの池ScreenShot2.png\"", Logged(() => host.Execute("call Diary SNSButton")));
 
         host.Execute("call Diary DestroyPopUp");
-        Assert.True(DiaryCore.Instance.CheckDiary("PondData1", 2));
+        Assert.True(DiaryCore.Instance.CheckDiary("はじまりの池", 2));
         Assert.Contains("UiCore/SystemWindow(Clone)/Message: 本当にこの写真を削除しますか？", Host.Texts());
         host.Execute("call NormalPopUpWindow PushYes");
-        Assert.False(DiaryCore.Instance.CheckDiary("PondData1", 2));
-        Assert.True(DiaryCore.Instance.CheckDiary("PondData1", 1));
+        Assert.False(DiaryCore.Instance.CheckDiary("はじまりの池", 2));
+        Assert.True(DiaryCore.Instance.CheckDiary("はじまりの池", 1));
         Assert.Null(GameObject.Find("PickUp"));
         Assert.Equal("一枚目", Shown("Album0/Comment"));
     }

@@ -18,6 +18,7 @@ public static partial class Scenes
         Engine.RegisterScene("ShopSpace", ShopSpace);
         Engine.RegisterScene("Gacha", Gacha);
         Engine.RegisterScene("Album", Album);
+        Engine.RegisterScene("Ending", Ending);
         Engine.RegisterScene("Migration", Migration);
     }
 

@@ -10,6 +10,7 @@ public static partial class Scenes
         MainCamera();
         Build.Add<UpdateInfoCore>("UpdateInfoCore");
         Build.Add<RankingCore>("RankingCore");
+        Build.Add<IKEMIZU_PUSH>("IKEMIZU_PUSH");
         var display = Build.Add<FishDisplayManager>("FishDisplayManager");
         display.m_fishPrefab = FishPrefab();
         Build.Add<EventCore>("EventCore");
