@@ -12,6 +12,7 @@ public static partial class Scenes
         Engine.RegisterScene("Start", Title);
         Engine.RegisterScene("AssetLoad", AssetLoad);
         Engine.RegisterScene("Migration", Migration);
+        Engine.RegisterScene("Pond", PondScene);
     }
 
     /// <summary> The scene's main camera (orthographic, tagged MainCamera). </summary>
