@@ -12,6 +12,7 @@ public static partial class Scenes
         Build.Add<RankingCore>("RankingCore");
         var display = Build.Add<FishDisplayManager>("FishDisplayManager");
         display.m_fishPrefab = FishPrefab();
+        Build.Add<EventCore>("EventCore");
 
         var setting = Build.Add<StartSetting>("StartSetting");
         var terms = Build.Add<Animator>("KiyakuWindow", setting.transform).gameObject.AddComponent<UtilWindowAnim>();
