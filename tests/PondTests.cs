@@ -17,11 +17,13 @@ public class PondTests : GameTest
         if (!Engine.HasScene("Frick")) { Engine.RegisterScene("Frick", () => { }); }
     }
 
-    /// <summary> Picks the pond on the map (as MapPondContents does) and goes there. </summary>
-    static Host Enter(Host _host, int _id = 1)
+    /// <summary> Picks the pond on the map and goes there. </summary>
+    static Host Enter(Host _host)
     {
-        PondCore.Instance.m_PickPondData = PondCore.Instance.GetPondData("PondData" + _id);
-        PondCore.Instance.LoadSceneChange(_id);
+        _host.Execute("scene Map");
+        _host.Execute("press " + Name);
+        _host.Execute("tick 1.1");
+        _host.Execute("press GoPond");
         _host.Execute("tick 0.2");
         return _host;
     }
@@ -177,7 +179,8 @@ public class PondTests : GameTest
         Assert.All(Object.FindObjectsOfType<Treasure>(), t => Assert.False(t.gameObject.activeSelf));
         ItemCore.Instance.AddItem(ItemCore.ItemType.PullOut, 0, 1);
         StartDrain(host);
-        Earlier(100f);
+        // 28 of 30 t drained: past every area's step, and not empty, so the map goes to the pond again.
+        Earlier(14f);
         host.Execute("tick 3");
         var shown = Shown();
         Assert.NotEmpty(shown);
