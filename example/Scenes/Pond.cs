@@ -7,10 +7,11 @@ using UnityEngine.UI;
 public static partial class Scenes
 {
     /// <summary>
-    /// A pond (scene Pond): the view's layers that the pond data and the time-of-day look are sent
-    /// to, the pond bound by PondManager with its name banner, the UI that hides itself (drain,
-    /// photo, rescue, back: taps at (100,100), (250,100), (400,100), (650,1250)), the item window,
-    /// the treasures, the photo windows, the ambient sounds and the completion effect.
+    /// A pond (scene Pond, and the tutorial ponds without their tutorial parts): the view's layers
+    /// that the pond data and the time-of-day look are sent to, the pond bound by PondManager with
+    /// its name banner, the UI that hides itself (drain, photo, rescue, back: taps at (100,100),
+    /// (250,100), (400,100), (650,1250)), the item window, the treasures, the photo windows, the
+    /// ambient sounds and the completion effect.
     /// </summary>
     static void PondScene()
     {

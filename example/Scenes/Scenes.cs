@@ -13,7 +13,7 @@ public static partial class Scenes
         Engine.RegisterScene("Start", Title);
         Engine.RegisterScene("AssetLoad", AssetLoad);
         Engine.RegisterScene("Migration", Migration);
-        Engine.RegisterScene("Pond", PondScene);
+        foreach (var pond in new[] { "Pond", "TutorialPond1", "TutorialPond2" }) { Engine.RegisterScene(pond, PondScene); }
     }
 
     /// <summary> The scene's main camera (orthographic, tagged MainCamera). </summary>
