@@ -20,6 +20,7 @@ public static partial class Scenes
         Engine.RegisterScene("Album", Album);
         Engine.RegisterScene("Ending", Ending);
         Engine.RegisterScene("Migration", Migration);
+        foreach (var pond in new[] { "Pond", "TutorialPond1", "TutorialPond2" }) { Engine.RegisterScene(pond, PondScene); }
     }
 
     /// <summary> The scene's main camera (orthographic, tagged MainCamera). </summary>
