@@ -51,6 +51,9 @@ public class Host
         var rest = args.Skip(1).ToArray();
         switch (args[0])
         {
+            case "static":
+                m_Out.WriteLine(CallStatic(rest[0], rest[1], rest.Skip(2).ToArray()) ?? "(done)");
+                break;
             case "scene":
                 SceneManager.LoadScene(rest[0]);
                 Engine.Frame();
@@ -79,6 +82,9 @@ public class Host
                 break;
             case "show":
                 Show();
+                break;
+            case "press":
+                Press(string.Join(" ", rest));
                 break;
             case "field":
                 m_Out.WriteLine(rest[1] + " = " + JsonConvert.SerializeObject(Build.Get(Live(rest[0]), rest[1])));
@@ -207,11 +213,36 @@ public class Host
         }
     }
 
-    /// <summary> "path: text" of every text shown on screen. </summary>
+    /// <summary>
+    /// Clicks the shown button named so or carrying that text (one that can be clicked first, then
+    /// in screen order), as a person taps what they read.
+    /// </summary>
+    public static void Press(string _label)
+    {
+        var button = Shown().SelectMany(g => g.GetComponents<UnityEngine.UI.Button>())
+                            .Where(b => b.name == _label || b.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == _label))
+                            .OrderBy(b => b.interactable ? 0 : 1).FirstOrDefault();
+        if (button == null) { throw new ArgumentException("no button " + _label); }
+        button.OnPointerClick(null);
+        Engine.Frame();
+    }
+
+    /// <summary> The shown objects in screen order: each root, then its children in sibling order. </summary>
+    static IEnumerable<GameObject> Shown()
+    {
+        return Engine.LiveObjects().Where(g => g.transform.parent == null).SelectMany(Tree).Where(g => g != null && g.activeInHierarchy);
+    }
+
+    static IEnumerable<GameObject> Tree(GameObject _go)
+    {
+        return new[] { _go }.Concat(_go.transform.Cast<Transform>().SelectMany(t => Tree(t.gameObject)));
+    }
+
+    /// <summary> "path: text" of every text shown on screen, in screen order. </summary>
     public static List<string> Texts()
     {
         var lines = new List<string>();
-        foreach (var go in Engine.LiveObjects().Where(g => g.activeInHierarchy))
+        foreach (var go in Shown())
         {
             var text = go.GetComponent<UnityEngine.UI.Text>();
             var tmp = go.GetComponent<TMPro.TextMeshProUGUI>();
@@ -224,5 +255,19 @@ public class Host
     public static string PathOf(Transform _t)
     {
         return _t.parent == null ? _t.name : PathOf(_t.parent) + "/" + _t.name;
+    }
+
+    /// <summary>
+    /// Calls a public static method of a class that no object holds (e.g. AESCryption); byte arrays
+    /// go in and come out as base64.
+    /// </summary>
+    public static object CallStatic(string _type, string _method, params string[] _args)
+    {
+        var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(_type)).First(t => t != null);
+        var method = type.GetMethods(BindingFlags.Static | BindingFlags.Public).First(m => m.Name == _method && m.GetParameters().Length == _args.Length);
+        var values = method.GetParameters().Select((p, i) => p.ParameterType == typeof(byte[]) ? System.Convert.FromBase64String(_args[i]) : Convert(_args[i], p.ParameterType)).ToArray();
+        var result = method.Invoke(null, values);
+        Engine.Frame();
+        return result is byte[] ? System.Convert.ToBase64String((byte[])result) : result;
     }
 }

@@ -9,9 +9,18 @@ public static partial class Scenes
 {
     public static void Register()
     {
+        foreach (var map in new[] { "Map", "TutorialMap1", "TutorialMap2" }) { Engine.RegisterScene(map, Map); }
         Engine.RegisterScene("Start", Title);
         Engine.RegisterScene("AssetLoad", AssetLoad);
+        Engine.RegisterScene("Collection", Collection);
+        Engine.RegisterScene("Mission", Mission);
+        Engine.RegisterScene("Shop", Shop);
+        Engine.RegisterScene("ShopSpace", ShopSpace);
+        Engine.RegisterScene("Gacha", Gacha);
+        Engine.RegisterScene("Album", Album);
+        Engine.RegisterScene("Ending", Ending);
         Engine.RegisterScene("Migration", Migration);
+        foreach (var pond in new[] { "Pond", "TutorialPond1", "TutorialPond2" }) { Engine.RegisterScene(pond, PondScene); }
         Engine.RegisterScene("Frick", Frick);
         Engine.RegisterScene("TutorialFrick1", TutorialFrick1);
         Engine.RegisterScene("FrickPlayTest", FrickPlayTest);
