@@ -8,8 +8,8 @@ public static partial class Scenes
     /// <summary> The rescue round (scene Frick): preparation window, spawner, nets, effects and the result board. </summary>
     static void Frick() { FrickRound(false, false); }
 
-    /// <summary> The tutorial's rescue round: the same scene, its manager marked as the tutorial. </summary>
-    static void TutorialFrick1() { FrickRound(true, false); }
+    /// <summary> The tutorial's rescue round: the same scene, its manager marked as the tutorial, with the tutorial. </summary>
+    static void TutorialFrick1() { TutorialRound(FrickRound(true, false)); }
 
     /// <summary> The debug round: the same scene, its manager marked as the test scene, with the all-creatures button. </summary>
     static void FrickPlayTest()
@@ -24,7 +24,7 @@ public static partial class Scenes
     /// overlay canvas at the origin, so its positions are screen pixels: the net list at (150, 250),
     /// the drop slot at (600, 250), the start button at (375, 100), the present boxes along y 1250.
     /// </summary>
-    static void FrickRound(bool _tutorial, bool _test)
+    static FrickManager FrickRound(bool _tutorial, bool _test)
     {
         Cores();
         MainCamera();
@@ -68,6 +68,7 @@ public static partial class Scenes
         Build.Fill(Build.Set(manager, "m_FrickFishPoint", Build.Text("FrickFishPoint", ui.transform).gameObject.AddComponent<FrickFishPointText>(),
             "m_ResultObject", board, "m_FeverLimitCount", 30, "m_IsTestScene", _test));
         window.m_ItemWindowCanvas = ui;
+        return manager;
     }
 
     /// <summary> A line along y at one x, between two points (LineArea takes x from its max point). </summary>

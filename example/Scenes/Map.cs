@@ -1,14 +1,15 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public static partial class Scenes
 {
     /// <summary>
-    /// The map (scene Map, and the tutorial maps without their tutorial parts): the map camera and
+    /// The map (scene Map, and the tutorial maps): the map camera and
     /// picked pond, the pond list, the unlock event, the locked pond window, the login bonus, the
     /// missions, the weekly event, the sightings ticker, operator messages, the item pop-up,
-    /// options and the name check.
+    /// options and the name check. The tutorial maps add their tutorial.
     /// </summary>
     static void Map()
     {
@@ -20,6 +21,7 @@ public static partial class Scenes
         var list = Build.Fill(Build.Add<MapList>("MapList", canvas));
         var pond = Build.Fill(Build.Add<MapPond>("MapPond", canvas));
         Build.Button("GoPond", pond.transform, pond.ChangeScene);
+        Build.Button("ListButton", list.transform, () => list.SwtichMapList(true));
         Build.Fill(Build.Set(camera, "m_Mapond", pond));
         var ponds = Build.Add<MapPondContentParent>("PondList", list.transform);
         Build.Set(ponds, "m_MapPondContent", Build.Prefab("MapPondContent", go =>
@@ -88,5 +90,7 @@ public static partial class Scenes
 
         var name = Build.Fill(Build.Add<NameCheck>("NameCheck", option.transform));
         Build.Button("NameSet", name.transform, name.NameSet);
+        if (SceneManager.GetActiveScene().name == "TutorialMap1") { TutorialMap1(); }
+        if (SceneManager.GetActiveScene().name == "TutorialMap2") { TutorialMap2(); }
     }
 }

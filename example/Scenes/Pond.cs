@@ -2,12 +2,13 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public static partial class Scenes
 {
     /// <summary>
-    /// A pond (scene Pond, and the tutorial ponds without their tutorial parts): the view's layers
+    /// A pond (scene Pond, and the tutorial ponds with their tutorial): the view's layers
     /// that the pond data and the time-of-day look are sent to, the pond bound by PondManager with
     /// its name banner, the UI that hides itself (drain, photo, rescue, back: taps at (100,100),
     /// (250,100), (400,100), (650,1250)), the item window, the treasures, the photo windows, the
@@ -53,6 +54,8 @@ public static partial class Scenes
         UiButton("PhotoButton", ui.transform, 250, 100, shot.StartScreenShot);
         UiButton("BackButton", ui.transform, 650, 1250, manager.BackHomeScene);
         Build.Set(shot, "m_PondInfo", pond, "cameraObjects", new List<GameObject> { ui.gameObject }, "m_PhotoPreviewObject", PhotoWindows());
+        if (SceneManager.GetActiveScene().name == "TutorialPond1") { TutorialPond1(); }
+        if (SceneManager.GetActiveScene().name == "TutorialPond2") { TutorialPond2(); }
     }
 
     /// <summary> A button of the pond UI at a screen point. </summary>
@@ -144,20 +147,27 @@ public static partial class Scenes
         var ev = (UnityEngine.Events.UnityEvent)Build.Get(manager, "m_event");
         ev.AddListener(reward.GetReward);
         ev.AddListener(manager.EventEnd);
-        var effect = Build.Fill(Build.Add<Animator>("ItemEffect").gameObject.AddComponent<ItemEffect>());
+        ItemEffectWindow(null);
+    }
+
+    /// <summary> The item-get notice (ItemEffect) with its close button. </summary>
+    static void ItemEffectWindow(Transform _parent)
+    {
+        var effect = Build.Fill(Build.Add<Animator>("ItemEffect", _parent).gameObject.AddComponent<ItemEffect>());
         Build.Button("Close", effect.transform, effect.StopAnimation);
     }
 
     /// <summary>
-    /// The item window: the base (the pond's name, two battery slots, the pump slot that takes a
-    /// dropped pump, the boost row, confirm), the list of owned items with the speed boost (free,
-    /// by ad, or by points with the wait until the ad is back).
+    /// The item window: the base (the pond's name, two battery slots, the pump slot at (600, 400)
+    /// that takes a pump dropped from the list at (150, 400), the boost row, confirm), the list of
+    /// owned items with the speed boost (free, by ad, or by points with the wait until the ad is back).
     /// </summary>
     static ItemWindow PondItemWindow()
     {
         var window = Build.Add<Canvas>("ItemWindow").gameObject.AddComponent<ItemWindow>();
+        window.gameObject.AddComponent<RectTransform>();
         var list = Build.Add<Animator>("ItemView", window.transform);
-        var content = Build.Add<ItemContent>("ItemContent", list.transform);
+        var content = Ui(Build.Add<ItemContent>("ItemContent", list.transform), 150f, 400f);
         Build.Set(content, "m_NoneContents", Build.Text("None", list.transform, "アイテムがありません").gameObject,
             "m_BatteryContents", ItemNode<BatteryNode>("BatteryNode", n => n.SetItemBase),
             "m_PullOutContents", ItemNode<PullOutNode>("PullOutNode", null),
@@ -179,7 +189,7 @@ public static partial class Scenes
                                      Info("Battery2", itemBase, () => { window.SelectBattery(1); window.CallBatteryUI(); }) };
         itemBase.m_PullOut = Info("PullOut", itemBase, window.CallPullOutUI);
         itemBase.m_Boost = Info("Boost", itemBase, window.CallBoostUI);
-        Build.Set(itemBase.m_PullOut.image.gameObject.AddComponent<ItemDrop>(), "iconImage", itemBase.m_PullOut.image);
+        Build.Set(Ui(itemBase.m_PullOut.image, 600f, 400f).gameObject.AddComponent<ItemDrop>(), "iconImage", itemBase.m_PullOut.image);
         Build.Set(itemBase, "m_AddButtonObject", Build.Button("Add", itemBase.transform, itemBase.AddSwitch).gameObject);
         Build.Fill(itemBase);
         Build.Button("Close", itemBase.transform, window.EndBase);
