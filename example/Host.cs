@@ -86,6 +86,9 @@ public class Host
             case "press":
                 Press(string.Join(" ", rest));
                 break;
+            case "find":
+                Find(string.Join(" ", rest));
+                break;
             case "field":
                 m_Out.WriteLine(rest[1] + " = " + JsonConvert.SerializeObject(Build.Get(Live(rest[0]), rest[1])));
                 break;
@@ -236,6 +239,17 @@ public class Host
     static IEnumerable<GameObject> Tree(GameObject _go)
     {
         return new[] { _go }.Concat(_go.transform.Cast<Transform>().SelectMany(t => Tree(t.gameObject)));
+    }
+
+    /// <summary> Prints each live object of that name: its path, whether it is shown, its screen point and its image's sprite. </summary>
+    void Find(string _name)
+    {
+        foreach (var go in Engine.LiveObjects().Where(g => g.name == _name))
+        {
+            var image = go.GetComponent<UnityEngine.UI.Image>();
+            m_Out.WriteLine("  " + PathOf(go.transform) + (go.activeInHierarchy ? ": shown" : ": hidden") + " at " + (int)go.transform.position.x + " " + (int)go.transform.position.y
+                            + (image != null && image.sprite != null ? " sprite " + image.sprite.name : ""));
+        }
     }
 
     /// <summary> "path: text" of every text shown on screen, in screen order. </summary>

@@ -11,12 +11,13 @@ public static partial class Scenes
     /// <summary> The tutorial's rescue round: the same scene, its manager marked as the tutorial, with the tutorial. </summary>
     static void TutorialFrick1() { TutorialRound(FrickRound(true, false)); }
 
-    /// <summary> The debug round: the same scene, its manager marked as the test scene, with the all-creatures button. </summary>
+    /// <summary> The debug round: the same scene, its manager marked as the test scene, with the all-creatures button and the creature viewer. </summary>
     static void FrickPlayTest()
     {
         FrickRound(false, true);
         var debug = Build.Add<DebugTestScene>("DebugTestScene");
         Build.Button("AllFishButton", debug.transform, debug.AddDebugFish);
+        FishViewer();
     }
 
     /// <summary>

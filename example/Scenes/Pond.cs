@@ -12,7 +12,7 @@ public static partial class Scenes
     /// that the pond data and the time-of-day look are sent to, the pond bound by PondManager with
     /// its name banner, the UI that hides itself (drain, photo, rescue, back: taps at (100,100),
     /// (250,100), (400,100), (650,1250)), the item window, the treasures, the photo windows, the
-    /// ambient sounds and the completion effect.
+    /// ambient sounds, the completion effect and the debug canvas.
     /// </summary>
     static void PondScene()
     {
@@ -22,7 +22,8 @@ public static partial class Scenes
         Build.Add<CurrentDateProvider>("CurrentDateProvider");
         var water = PondLayers();
         var view = Build.Fill(Build.Add<PondViewManager>("PondViewManager"));
-        Build.Set(view, "m_PullOutManager", water, "m_WeatherParticle", new[] { "Sun", "Cloud", "Rain", "Snow" }.Select(w => Build.Go(w, view.transform)).ToArray());
+        var weathers = new[] { "Sun", "Cloud", "Rain", "Snow" }.Select(w => Build.Go(w, view.transform)).ToArray();
+        Build.Set(view, "m_PullOutManager", water, "m_WeatherParticle", weathers);
         var sky = Build.Add<TimeSkyEffectManager>("TimeSkyEffectManager");
         Build.Set(sky, "m_timeFilterData", Resources.LoadAll<TimeFilterDataInfo>("TimeFilter").ToList(),
             "m_referObjects", new List<Transform> { water.transform }, "m_effectManager", sky.gameObject.AddComponent<EffectManager>());
@@ -54,6 +55,7 @@ public static partial class Scenes
         UiButton("PhotoButton", ui.transform, 250, 100, shot.StartScreenShot);
         UiButton("BackButton", ui.transform, 650, 1250, manager.BackHomeScene);
         Build.Set(shot, "m_PondInfo", pond, "cameraObjects", new List<GameObject> { ui.gameObject }, "m_PhotoPreviewObject", PhotoWindows());
+        PondDebug(manager, weathers);
         if (SceneManager.GetActiveScene().name == "TutorialPond1") { TutorialPond1(); }
         if (SceneManager.GetActiveScene().name == "TutorialPond2") { TutorialPond2(); }
     }

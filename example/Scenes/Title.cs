@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    /// <summary> The title (scene Start): the title creature, the terms window, the start-up checks. </summary>
+    /// <summary> The title (scene Start): the title creature, the terms window, the start-up checks, the scene-name overlay. </summary>
     static void Title()
     {
         Cores();
@@ -22,6 +22,7 @@ public static partial class Scenes
         Build.Set(setting, "m_FDI", Resources.Load<FishDataInfo>("FISHDATA/NA001"), "m_KiyakuComfirmAnim", terms);
         Build.Button("StartButton", setting.transform, setting.TransitionLoadScene);
         AdBanner();
+        SceneNameOverlay();
     }
 
     /// <summary> The house-ad banner: its image is a button that opens the banner's link, with next and previous buttons. </summary>
