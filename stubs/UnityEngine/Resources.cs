@@ -246,6 +246,11 @@ namespace UnityEngine
         public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Console.WriteLine("[error] " + message); }
         public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogException(Exception exception) { Console.WriteLine("[exception] " + exception); }
+        /// <summary> The exception and the line of code that threw it. </summary>
+        public static void LogException(Exception exception)
+        {
+            var at = (exception.StackTrace ?? "").Split('\n').FirstOrDefault(l => !l.Trim().StartsWith("at System.")) ?? "";
+            Console.WriteLine("[exception] " + exception.GetType().Name + ": " + exception.Message + " " + at.Trim());
+        }
     }
 }
