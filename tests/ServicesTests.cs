@@ -30,7 +30,7 @@ public class ServicesTests : GameTest
     [Fact]
     public void BytesRoundTripThroughTheConfiguredKeyAndOtherBytesAreRefused()
     {
-        var plain = Encoding.UTF8.GetBytes("池の水ぜんぶ抜く");
+        var plain = Encoding.UTF8.GetBytes("ソラメダカを救出");
         var cipher = AESCryption.Encryption(plain);
         Assert.Equal(32, cipher.Length);
         Assert.Equal(plain, AESCryption.Decryption(cipher));
