@@ -93,8 +93,9 @@ public class Host
                 m_Out.WriteLine(rest[1] + " = " + JsonConvert.SerializeObject(Build.Get(Live(rest[0]), rest[1])));
                 break;
             case "set":
-                var field = Live(rest[0]).GetType().GetField(rest[1]);
-                field.SetValue(Live(rest[0]), Convert(string.Join(" ", rest.Skip(2)), field.FieldType));
+                var owner = Live(rest[0]);
+                var field = owner.GetType().GetField(rest[1]);
+                field.SetValue(owner, Convert(string.Join(" ", rest.Skip(2)), field.FieldType));
                 break;
             default:
                 throw new ArgumentException("unknown command " + args[0]);
@@ -128,15 +129,27 @@ public class Host
     public static object Call(string _type, string _method, params string[] _args)
     {
         var target = Live(_type);
-        var type = target.GetType();
-        var method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
-                         .Where(m => m.Name == _method && m.GetParameters().Length == _args.Length)
-                         .OrderBy(m => Fits(m, _args) ? 0 : 1).FirstOrDefault();
-        if (method == null) { throw new ArgumentException("no method " + _type + "." + _method + " with " + _args.Length + " arguments"); }
+        return Invoke(target.GetType(), target, _method, _args);
+    }
+
+    /// <summary> Calls the public method of that name whose parameters the arguments fit (static when there is no target), then runs a frame. </summary>
+    static object Invoke(Type _type, object _target, string _method, string[] _args)
+    {
+        var method = _type.GetMethods(BindingFlags.Public | (_target == null ? BindingFlags.Static : BindingFlags.Instance))
+                          .Where(m => m.Name == _method && m.GetParameters().Length == _args.Length)
+                          .OrderBy(m => Fits(m, _args) ? 0 : 1).FirstOrDefault();
+        if (method == null) { throw new ArgumentException("no method " + _type.Name + "." + _method + " with " + _args.Length + " arguments"); }
         var values = method.GetParameters().Select((p, i) => Convert(_args[i], p.ParameterType)).ToArray();
-        var result = method.Invoke(target, values);
+        var result = method.Invoke(_target, values);
         Engine.Frame();
         return result;
+    }
+
+    static Type TypeOf(string _type)
+    {
+        var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(_type)).FirstOrDefault(t => t != null);
+        if (type == null) { throw new ArgumentException("no type " + _type); }
+        return type;
     }
 
     /// <summary>
@@ -145,8 +158,7 @@ public class Host
     /// </summary>
     static Component Live(string _type)
     {
-        var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(_type)).FirstOrDefault(t => t != null);
-        if (type == null) { throw new ArgumentException("no type " + _type); }
+        var type = TypeOf(_type);
         var target = Engine.LiveObjects().OrderBy(g => g.activeInHierarchy ? 0 : 1)
                            .Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
         var instance = type.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy);
@@ -165,6 +177,7 @@ public class Host
     static object Convert(string _s, Type _type)
     {
         if (_type.IsEnum) { return Enum.Parse(_type, _s); }
+        if (_type == typeof(byte[])) { return System.Convert.FromBase64String(_s); }
         if (_type.IsGenericType && _type.GetGenericTypeDefinition() == typeof(List<>)) { return List(_s, _type); }
         return System.Convert.ChangeType(_s, _type, CultureInfo.InvariantCulture);
     }
@@ -277,11 +290,7 @@ public class Host
     /// </summary>
     public static object CallStatic(string _type, string _method, params string[] _args)
     {
-        var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(_type)).First(t => t != null);
-        var method = type.GetMethods(BindingFlags.Static | BindingFlags.Public).First(m => m.Name == _method && m.GetParameters().Length == _args.Length);
-        var values = method.GetParameters().Select((p, i) => p.ParameterType == typeof(byte[]) ? System.Convert.FromBase64String(_args[i]) : Convert(_args[i], p.ParameterType)).ToArray();
-        var result = method.Invoke(null, values);
-        Engine.Frame();
+        var result = Invoke(TypeOf(_type), null, _method, _args);
         return result is byte[] ? System.Convert.ToBase64String((byte[])result) : result;
     }
 }

@@ -41,12 +41,6 @@ public class MapTests : GameTest
             + "'unlockData':[{'type':'PondID','id':'3','count':0},{'type':'Rank','id':'','count':1}]}").Replace('\'', '"'));
     }
 
-    void Records(string _class, string _json)
-    {
-        Directory.CreateDirectory(Path.Combine(m_Dir, "ncmb"));
-        File.WriteAllText(Path.Combine(m_Dir, "ncmb", _class + ".json"), _json.Replace('\'', '"'));
-    }
-
     [Fact]
     public void TheMapUnlocksThePondsWhoseConditionsAreMetOneCardAtATime()
     {
@@ -264,7 +258,7 @@ public class MapTests : GameTest
     [Fact]
     public void AnOperatorMessageOpensOnTheMapAndItsRewardIsGrantedOnce()
     {
-        Records("MESSAGEINFO", "[{'01_MESSAGENUMBER':1,'02_MESSAGETITLE':'お詫び','03_MESSAGE':'ご迷惑をおかけしました','04_REWARDTYPE':'fishpoint','05_REWARDCOUNT':300,'06_MESSAGEACTIVE':true}]");
+        ServerRecords("MESSAGEINFO", "[{'01_MESSAGENUMBER':1,'02_MESSAGETITLE':'お詫び','03_MESSAGE':'ご迷惑をおかけしました','04_REWARDTYPE':'fishpoint','05_REWARDCOUNT':300,'06_MESSAGEACTIVE':true}]");
         var host = Launch();
         host.Execute("tick 0.2");
         ES2.Save(DateTime.Now, LoginTime);
@@ -291,8 +285,8 @@ public class MapTests : GameTest
     [Fact]
     public void TheWeeklyEventListsItsRewardsAndGrantsAReachedOneOnce()
     {
-        Records("EVENTSETTING", "[{'01_EVENTTYPE':'W1','02_EVENTTITLE':'春の救出週間','03_EVENTACTIVE':true,'04_EVENTPOND':0}]");
-        Records("EVENTREWARD", "[{'01_REWARDNUMBER':1,'02_REWARDTYPE':'0','03_REWARDTYPENUMBER':0,'04_REWARDCOUNT':500,'05_EVENTPOINT':100,'06_REWARDCAPTURETYPENUMBER':0},"
+        ServerRecords("EVENTSETTING", "[{'01_EVENTTYPE':'W1','02_EVENTTITLE':'春の救出週間','03_EVENTACTIVE':true,'04_EVENTPOND':0}]");
+        ServerRecords("EVENTREWARD", "[{'01_REWARDNUMBER':1,'02_REWARDTYPE':'0','03_REWARDTYPENUMBER':0,'04_REWARDCOUNT':500,'05_EVENTPOINT':100,'06_REWARDCAPTURETYPENUMBER':0},"
             + "{'01_REWARDNUMBER':2,'02_REWARDTYPE':'1','03_REWARDTYPENUMBER':0,'04_REWARDCOUNT':3,'05_EVENTPOINT':200,'06_REWARDCAPTURETYPENUMBER':0}]");
         var host = Launch();
         host.Execute("tick 0.3");

@@ -27,13 +27,6 @@ public class ServerTests : GameTest
         return Path.Combine(m_Dir, "ncmb", _name);
     }
 
-    /// <summary> Puts a class's records (a JSON array) in the store. </summary>
-    void Records(string _class, string _json)
-    {
-        Directory.CreateDirectory(Store());
-        File.WriteAllText(Store(_class + ".json"), _json.Replace('\'', '"'));
-    }
-
     /// <summary> The first 24 bytes of a PNG of that size: enough for the banner's size and the texture's. </summary>
     static byte[] Png(int _width, int _height)
     {
@@ -52,8 +45,8 @@ public class ServerTests : GameTest
     [Fact]
     public void ANewerVersionAsksForTheUpdateAndBlocksTheStartWhileNewMessagesAreKept()
     {
-        Records("UPDATEINFO", "[{'01_DEVICETYPE':'Ios','02_BUILDNUMBER':'2.0','03_STORELINK':'ios'},{'01_DEVICETYPE':'Android','02_BUILDNUMBER':'1.1','03_STORELINK':'store'}]");
-        Records("MESSAGEINFO", "[{'01_MESSAGENUMBER':1,'02_MESSAGETITLE':'Hello','03_MESSAGE':'m','04_REWARDTYPE':'diamond','05_REWARDCOUNT':5,'06_MESSAGEACTIVE':true},"
+        ServerRecords("UPDATEINFO", "[{'01_DEVICETYPE':'Ios','02_BUILDNUMBER':'2.0','03_STORELINK':'ios'},{'01_DEVICETYPE':'Android','02_BUILDNUMBER':'1.1','03_STORELINK':'store'}]");
+        ServerRecords("MESSAGEINFO", "[{'01_MESSAGENUMBER':1,'02_MESSAGETITLE':'Hello','03_MESSAGE':'m','04_REWARDTYPE':'diamond','05_REWARDCOUNT':5,'06_MESSAGEACTIVE':true},"
             + "{'01_MESSAGENUMBER':2,'02_MESSAGETITLE':'Off','03_MESSAGE':'m','04_REWARDTYPE':'diamond','05_REWARDCOUNT':5,'06_MESSAGEACTIVE':false},"
             + "{'01_MESSAGENUMBER':3,'02_MESSAGETITLE':'Got','03_MESSAGE':'m','04_REWARDTYPE':'diamond','05_REWARDCOUNT':5,'06_MESSAGEACTIVE':true}]");
         new UserMessageCore.MessageInfo("Got", "m", 3, "diamond", 5).SaveReceived();
@@ -78,7 +71,7 @@ public class ServerTests : GameTest
     [InlineData("[{'01_DEVICETYPE':'Android','02_BUILDNUMBER':'1.1','03_STORELINK':''}]", true)]
     public void WithoutAStoreLinkOrANewerVersionTheGameStarts(string _updateInfo, bool _notice)
     {
-        Records("UPDATEINFO", _updateInfo);
+        ServerRecords("UPDATEINFO", _updateInfo);
         var host = Launch();
         host.Execute("tick 0.2");
         Assert.Equal(_notice, Message() != null);
@@ -101,7 +94,7 @@ public class ServerTests : GameTest
     [InlineData("AssetBundle", "not json", "AssetLoad", null)]
     public void AFailedFetchShowsItsMessageAndGoesBackToTheTitle(string _class, string _records, string _scene, string _call)
     {
-        Records(_class, _records);
+        ServerRecords(_class, _records);
         var host = Open(_scene);
         if (_call != null) { host.Execute(_call); }
         host.Execute("tick 0.5");
@@ -115,7 +108,7 @@ public class ServerTests : GameTest
     [Fact]
     public void RankingCoreFetchesTheLowestThreeRankClassesInOrder()
     {
-        Records("RANKING", "[{'NAME':'Gold','FETCH_NAME':'G','DIVIDE_SCORE':5000},{'NAME':'Bronze','FETCH_NAME':'B','DIVIDE_SCORE':100},"
+        ServerRecords("RANKING", "[{'NAME':'Gold','FETCH_NAME':'G','DIVIDE_SCORE':5000},{'NAME':'Bronze','FETCH_NAME':'B','DIVIDE_SCORE':100},"
             + "{'NAME':'Top','FETCH_NAME':'T','DIVIDE_SCORE':20000},{'NAME':'Silver','FETCH_NAME':'S','DIVIDE_SCORE':1000}]");
         var host = Launch();
         host.Execute("tick 0.2");
@@ -126,7 +119,7 @@ public class ServerTests : GameTest
     [Fact]
     public void HouseAdsShowTheBannersInOrderStepThroughThemAndOpenTheirLinks()
     {
-        Records("ADVERTISEMENT", "[{'Number':2,'FileName':'b.png','URL':'None'},{'Number':1,'FileName':'a.png','URL':'https://ad.example/a'},"
+        ServerRecords("ADVERTISEMENT", "[{'Number':2,'FileName':'b.png','URL':'None'},{'Number':1,'FileName':'a.png','URL':'https://ad.example/a'},"
             + "{'Number':3,'FileName':'c.png','URL':'https://ad.example/c'}]");
         Directory.CreateDirectory(Store("files"));
         File.WriteAllBytes(Store("files/a.png"), Png(640, 200));
@@ -138,10 +131,7 @@ public class ServerTests : GameTest
         Func<string> shown = () => banner.GetComponent<UnityEngine.UI.Image>().sprite.texture.width + (banner.GetComponent<UnityEngine.UI.Button>().interactable ? " link" : "");
         Assert.Equal("640 link", shown());
 
-        var log = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(log);
-        try
+        var log = Logged(() =>
         {
             host.Execute("call CustomAdBanner LinkURL");
             host.Execute("call CustomAdBanner NextAdBanner");
@@ -152,23 +142,22 @@ public class ServerTests : GameTest
             host.Execute("call CustomAdBanner LinkURL");
             for (int i = 0; i < 3; i++) { host.Execute("call CustomAdBanner PrevAdBanner"); }
             Assert.Equal("640 link", shown());
-        }
-        finally { Console.SetOut(console); }
+        });
         Assert.Equal(new[] { "https://ad.example/a", "https://ad.example/c" },
-            log.ToString().Split('\n').Where(l => l.StartsWith("[Application] OpenURL ")).Select(l => l.Substring(22).Trim()));
+            log.Split('\n').Where(l => l.StartsWith("[Application] OpenURL ")).Select(l => l.Substring(22).Trim()));
     }
 
     [Fact]
     public void EventsLoadTheWeeklyEventItsRewardsTheMassAppearanceAndTheQueuedMissions()
     {
-        Records("EVENTSETTING", "[{'01_EVENTTYPE':'E2','02_EVENTTITLE':'Spring','03_EVENTACTIVE':true,'04_EVENTPOND':2},{'01_EVENTTYPE':'E1','02_EVENTTITLE':'Old','03_EVENTACTIVE':false,'04_EVENTPOND':0}]");
-        Records("EVENTREWARD", "[{'01_REWARDNUMBER':2,'02_REWARDTYPE':'1','03_REWARDTYPENUMBER':0,'04_REWARDCOUNT':3,'05_EVENTPOINT':200,'06_REWARDCAPTURETYPENUMBER':0},"
+        ServerRecords("EVENTSETTING", "[{'01_EVENTTYPE':'E2','02_EVENTTITLE':'Spring','03_EVENTACTIVE':true,'04_EVENTPOND':2},{'01_EVENTTYPE':'E1','02_EVENTTITLE':'Old','03_EVENTACTIVE':false,'04_EVENTPOND':0}]");
+        ServerRecords("EVENTREWARD", "[{'01_REWARDNUMBER':2,'02_REWARDTYPE':'1','03_REWARDTYPENUMBER':0,'04_REWARDCOUNT':3,'05_EVENTPOINT':200,'06_REWARDCAPTURETYPENUMBER':0},"
             + "{'01_REWARDNUMBER':1,'02_REWARDTYPE':'0','03_REWARDTYPENUMBER':0,'04_REWARDCOUNT':500,'05_EVENTPOINT':100,'06_REWARDCAPTURETYPENUMBER':0}]");
-        Records("MASSGENERATION", "[{'01_PONDID':'0','02_CREATURE':'NA003'},{'01_PONDID':'1','02_CREATURE':'NA001'}]");
+        ServerRecords("MASSGENERATION", "[{'01_PONDID':'0','02_CREATURE':'NA003'},{'01_PONDID':'1','02_CREATURE':'NA001'}]");
         const string mission = "{'Number':#,'Target':'NA00#','CaptureLimit':5,'Incentive':'0','IncentiveTypeNumber':0,'IncentiveCount':100}";
-        Records("MONTHLY", "[" + mission.Replace("#", "2") + "," + mission.Replace("#", "1") + "]");
-        Records("ONAIR", "[" + mission.Replace("#", "3") + "]");
-        Records("APPEARANCE", "[{'NUMBER':1,'STAGE':'Big pond','CAPTURE':'NA001,NA002','PERCENT':'10,20'}]");
+        ServerRecords("MONTHLY", "[" + mission.Replace("#", "2") + "," + mission.Replace("#", "1") + "]");
+        ServerRecords("ONAIR", "[" + mission.Replace("#", "3") + "]");
+        ServerRecords("APPEARANCE", "[{'NUMBER':1,'STAGE':'Big pond','CAPTURE':'NA001,NA002','PERCENT':'10,20'}]");
         var host = Launch();
         var events = EventCore.Instance;
         host.Execute("tick 0.5");
@@ -248,7 +237,7 @@ public class ServerTests : GameTest
     [Fact]
     public void DownloadAsksTheSizeThenFetchesAndRegistersTheBundlesWhoseContentIsFoundThenGoesToTheMap()
     {
-        Records("AssetBundle", "[{'Name':'cd01','Size':1200},{'Name':'ponddata5','Size':3500000}]");
+        ServerRecords("AssetBundle", "[{'Name':'cd01','Size':1200},{'Name':'ponddata5','Size':3500000}]");
         Bundle("bundle_ab_cd01", "cd01", "{'collectionNumber':'cd01','collectionName':'Star beetle','collectionApperData':{'location':{'startLongitude':135,'startLatitude':34,'endLongitude':136,'endLatitude':35},"
             + "'time':{'startTime':0,'endTime':23,'startMonth':1,'endMonth':12},'weather':{'startTemperture':-50,'endTemperture':60,'weather':['Sun']}}}");
         Bundle("bundle_ab_ponddata5", "PondData5", "{'pondID':'5','name':'Star pond','prefecture':'Oosaka'}");
@@ -286,7 +275,7 @@ public class ServerTests : GameTest
     [Fact]
     public void AFailedDownloadOffersRetryWhichFetchesTheBundlesByName()
     {
-        Records("AssetBundle", "[{'Name':'cd01','Size':1200}]");
+        ServerRecords("AssetBundle", "[{'Name':'cd01','Size':1200}]");
         Directory.CreateDirectory(Path.Combine(m_Dir, "bundles"));
         Placeholder("TutorialMap1");
         var host = Open("AssetLoad");
@@ -308,7 +297,7 @@ public class ServerTests : GameTest
     public void ServerWeatherOverridesTheTableForItsDateAndHours()
     {
         // Counter weather (DataTests): Tokyo 1 July is Sun at every hour, Tokyo 5 July 12h is Rain.
-        Records("WEATHER", "[{'01_Weather':3,'02_Month':7,'03_Day':1,'04_Hour_Start':10,'05_Hour_End':12},{'01_Weather':99,'02_Month':7,'03_Day':5,'04_Hour_Start':12,'05_Hour_End':12}]");
+        ServerRecords("WEATHER", "[{'01_Weather':3,'02_Month':7,'03_Day':1,'04_Hour_Start':10,'05_Hour_End':12},{'01_Weather':99,'02_Month':7,'03_Day':5,'04_Hour_Start':12,'05_Hour_End':12}]");
         var host = Launch();
         host.Execute("tick 0.1");
         var tokyo = WeatherCore.Instance.GetWeatherList(WeatherCore.Prefecture.Tokyo, new DateTime(2030, 7, 1));

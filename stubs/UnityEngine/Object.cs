@@ -218,9 +218,7 @@ namespace UnityEngine
             if (t.IsValueType) { return v; }
             if (t.IsDefined(typeof(SerializableAttribute), false) || engineOwned || t.Assembly == typeof(Object).Assembly)
             {
-                // As Unity's serializer does, a class without a parameterless constructor is copied without calling one.
-                var copy = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
-                    ? Activator.CreateInstance(t, true) : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
+                var copy = New(t);
                 CopyFields(v, copy, map);
                 return copy;
             }
@@ -244,12 +242,7 @@ namespace UnityEngine
                     if (t == typeof(string)) { v = ""; }
                     else if (t.IsArray) { v = Array.CreateInstance(t.GetElementType(), 0); }
                     else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) { v = Activator.CreateInstance(t); }
-                    else if (IsSerializableClass(t))
-                    {
-                        // As Unity does, a class without a parameterless constructor is made without calling one.
-                        v = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
-                            ? Activator.CreateInstance(t, true) : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
-                    }
+                    else if (IsSerializableClass(t)) { v = New(t); }
                     if (v != null) { f.SetValue(target, v); }
                 }
                 if (v != null && IsSerializableClass(v.GetType())) { FillDefaults(v, depth + 1); }
@@ -257,6 +250,13 @@ namespace UnityEngine
                 if (items == null) { continue; }
                 foreach (var e in items) { if (e != null && IsSerializableClass(e.GetType())) { FillDefaults(e, depth + 1); } }
             }
+        }
+
+        /// <summary> As Unity's serializer does, a class without a parameterless constructor is made without calling one. </summary>
+        static object New(Type t)
+        {
+            return t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true) : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
         }
 
         static bool IsSerializableClass(Type t)
