@@ -100,6 +100,8 @@ public class MessageBoxCore : SingletonMonoBehaviour<MessageBoxCore>
     public void ReceiveItem(int _boxNumber)
     {
         UiCore.Instance.SystemWindow("アイテムを受け取りました\n" + m_MessageBox[_boxNumber].m_type + "を" + m_MessageBox[_boxNumber].m_itemnum + "獲得");
+        // A gift records no catalogue number, so it grants the first item of its kind.
+        ItemCore.Instance.AddItem(m_MessageBox[_boxNumber].m_type, 0, m_MessageBox[_boxNumber].m_itemnum);
         m_MessageBox.RemoveAt(_boxNumber);
         SaveMessageBox();
         LoadMessageBox();
@@ -119,6 +121,7 @@ public class MessageBoxCore : SingletonMonoBehaviour<MessageBoxCore>
         foreach (ItemMessage item in m_MessageBox)
         {
             array[(int)item.m_type] += item.m_itemnum;
+            ItemCore.Instance.AddItem(item.m_type, 0, item.m_itemnum);
         }
         for (int i = 0; i < array.Length; i++)
         {
