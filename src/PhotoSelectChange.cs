@@ -103,6 +103,7 @@ public class PhotoSelectChange : MonoBehaviour
         // Raises the holder count first, so GetNotUseNumber below finds the new number instead of
         // returning 0.
         PlayerCore.Instance.AddPictureHolder(PondCore.Instance.m_SetPondName);
+        PlayerCore.Instance.ReduceDiamond(-10);
         SoundManager.Instance.PlaySe("30General_Kettei");
         DiaryCore.Instance.SaveDiary(DiaryCore.Instance.m_SetImagePondName,
                                     PondCore.Instance.m_SetPondName + " / " + PondCore.Instance.m_PickPondData.GetPrefectureName(),

@@ -228,6 +228,7 @@ public class PondTests : GameTest
         host.Execute("call PhotoSelectChange AddPagePopUp");
         host.Execute("call NormalPopUpWindow PushYes");
         Assert.Equal(2, PlayerCore.Instance.GetPictureMaxHolder(Name));
+        Assert.Equal(0, PlayerCore.Instance.GetDiamond());
         Assert.True(DiaryCore.Instance.CheckDiary(Name, 2));
     }
 
