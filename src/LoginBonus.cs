@@ -399,9 +399,6 @@ public class LoginBonus : MonoBehaviour
             case 4:
                 SingletonMonoBehaviour<PlayerCore>.Instance.AddFishPoint(1000);
                 _message = "1000フィッシュポイント";
-
-                // The fifth day of the cycle also resets the consecutive-login count to 0.
-                ResetStutas();
                 break;
             default:
                 SingletonMonoBehaviour<PlayerCore>.Instance.AddFishPoint(1000);
@@ -439,12 +436,7 @@ public class LoginBonus : MonoBehaviour
         Debug.Log(_lastLoginTime);
         Debug.Log(_time);
         //ログインボーナス取得時間取得
-        if ((DateTime.Now.Month == _time.Month && DateTime.Now.Day >= _time.Day)
-            ||
-          (DateTime.Now.Day < _lastLoginTime.Day && DateTime.Now.Month >= _time.Month)  //月をまたいだ時
-            ||
-             (DateTime.Now.Month < _lastLoginTime.Month && DateTime.Now.Year >= _time.Year) //年をまたいだ時
-        )
+        if (DateTime.Now.Date >= _time.Date) //月や年をまたいでも翌日以降なら取得
         {
             // This must run before the new time is saved, because JudgeOverTime reads the previous
             // login date.

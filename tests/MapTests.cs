@@ -125,12 +125,20 @@ public class MapTests : GameTest
         Assert.Equal(1000, PlayerCore.Instance.GetFishPoint());
         Assert.False(On("LoginBonus/LoginBonusPanelAnim"));
         Assert.Equal(3, Shown("MapCanvas/Mission/MissionParent/MissionNode(Clone)/MissionText").Length);
+
+        // Any later calendar day pays, however far back: a year ago to the day (same month and day).
+        ES2.Save(DateTime.Now.AddYears(-1), LoginTime);
+        host.Execute("scene Map");
+        host.Execute("tick 1.1");
+        Assert.Equal(2000, PlayerCore.Instance.GetFishPoint());
+        Assert.True(On("LoginBonus/LoginBonusPanelAnim"));
     }
 
     [Theory]
     [InlineData("Map", -1, 0, 1000, 1)]
     [InlineData("Map", 1, 2, 1000, 3)]
     [InlineData("Map", 3, 2, 1000, 1)]
+    [InlineData("Map", 1, 4, 1000, 5)]
     [InlineData("Map", 1, 6, 10000, 0)]
     [InlineData("Map", 0, 2, 0, 2)]
     [InlineData("TutorialMap1", 1, 2, 0, 2)]
@@ -139,6 +147,8 @@ public class MapTests : GameTest
         var host = Launch();
         if (_daysAgo >= 0) { ES2.Save(DateTime.Now.AddDays(-_daysAgo), LoginTime); }
         ES2.Save(_count, LoginCount);
+        // The daily items' five-day cycle runs beside the streak from its first day.
+        ES2.Save(_count % 5, "SData?tag=DIARY_COUNT");
         PondCore.Instance.SaveUnlockPond(2);
         host.Execute("scene " + _scene);
         host.Execute("tick 1.1");
