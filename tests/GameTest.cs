@@ -50,6 +50,19 @@ public abstract class GameTest : IDisposable
         File.WriteAllText(Path.Combine(m_Dir, "ncmb", _class + ".json"), _json.Replace('\'', '"'));
     }
 
+    /// <summary> Puts bundles of the sample store (Bundles/ beside Resources/) in the download cache, as the start-up download leaves them. </summary>
+    protected static void Downloaded(params string[] _bundles)
+    {
+        foreach (var bundle in _bundles)
+        {
+            Directory.CreateDirectory(Path.Combine(Caching.CachePath, bundle));
+            foreach (var file in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(Resources.RootPath), "Bundles", bundle)))
+            {
+                File.Copy(file, Path.Combine(Caching.CachePath, bundle, Path.GetFileName(file)));
+            }
+        }
+    }
+
     /// <summary> What the game printed (Debug.Log) while the action ran. </summary>
     protected static string Logged(Action _action)
     {

@@ -201,6 +201,7 @@ public class MapTests : GameTest
     public void PickingAPondMovesTheCameraToItAndGoesToItsSceneOrStraightToTheRescue(int _drained, string _scene)
     {
         if (!Engine.HasScene(_scene)) { Engine.RegisterScene(_scene, () => { }); }
+        Downloaded("bundle_ab_ponddata5", "bundle_ab_ponddatainfo5");
         var host = Launch();
         PondCore.Instance.SavePondAmountWater(_drained, "はじまりの池");
         host.Execute("scene Map");
@@ -232,6 +233,14 @@ public class MapTests : GameTest
         host.Execute("tick 0.1");
         Assert.Equal(_scene, SceneManager.GetActiveScene().name);
         Assert.True(_drained > 0 || PondCore.Instance.m_PondID == 1);
+
+        // The downloaded pond 5 opens with pond 1 and is entered, its weather read from its prefecture's table.
+        host.Execute("scene Map");
+        var log = Logged(() => { host.Execute("press ほしぞら池"); host.Execute("tick 1.1"); host.Execute("press GoPond"); host.Execute("tick 0.2"); });
+        Assert.DoesNotContain("[exception]", log);
+        Assert.Equal("Pond", SceneManager.GetActiveScene().name);
+        Assert.Equal(5, PondCore.Instance.m_PondID);
+        Assert.Contains(Host.Texts(), t => t.StartsWith("PondUI/Weather: "));
     }
 
     [Fact]
