@@ -28,11 +28,15 @@ public class CollectionTests : GameTest
         CollectionCore.Instance.UpdateCreatureMaxSize("NA001", 3.5f);
         CollectionCore.Instance.UpdateCreatureMaxSize("NA001", 2f);
         CollectionCore.Instance.UpdateCreatureMaxWeight("NA001", 1534f);
+        CollectionCore.Instance.UpdateCreatureTotalCount("cd01", 1);
         host.Execute("scene Collection");
         Assert.Equal(new[] { "AL007", "AL011", "NA001", "NA003", "NA009", "cd01" }, Shown());
 
         host.Execute("call CollectionContent FillterCard 2");
         Assert.Equal(new[] { "AL007", "AL011", "cd01" }, Shown());
+        Click(Build.All<CollectionNode>().Single(n => (string)Build.Get(n, "m_CollectionID") == "cd01").GetComponent<UnityEngine.UI.Button>());
+        Assert.Equal(new[] { "ハコイシガイ", "1" }, new[] { "CreatureName", "CaptureCount" }.Select(CardText));
+        Assert.Equal("cd01", UnityEngine.Object.FindObjectOfType<FishDisplay>().m_data.name);
         host.Execute("call CollectionContent SwitchRareFillter 1");
         Assert.Equal(new[] { "AL007" }, Shown());
         host.Execute("call CollectionContent FillterCard 1");

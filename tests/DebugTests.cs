@@ -56,6 +56,6 @@ public class DebugTests : GameTest
         Assert.Equal("AL011_Body", body.sprite.name);
         host.Execute("key A");
         host.Execute("key A");
-        Assert.Equal("NA009_Body", body.sprite.name);
+        Assert.Equal("cd01_Body", body.sprite.name);
     }
 }

@@ -329,6 +329,7 @@ public class FrickTests : GameTest
         Directory.CreateDirectory(Path.Combine(m_Dir, "ncmb"));
         File.WriteAllText(Path.Combine(m_Dir, "ncmb", "EVENTSETTING.json"), "[{\"01_EVENTTYPE\":\"E1\",\"02_EVENTTITLE\":\"Spring\",\"03_EVENTACTIVE\":true,\"04_EVENTPOND\":2}]");
         Placeholder(_scene);
+        Downloaded("bundle_ab_cd01");
         var host = Round("PondData2", 5, CaptureItem.CaptureType.UpDown);
         PlayerCore.Instance.AddUserRankPoint(95);
         PondCore.Instance.SavePondAmountWater(120, "けやき公園の池");
@@ -337,6 +338,7 @@ public class FrickTests : GameTest
         host.Execute("drag 375 700 375 600 0.3");
         host.Execute("tick 8");
         FrickManager.main.FrickEnd();
+        FrickCore.Instance.m_CaptureDataList.Insert(0, new FrickCore.CaptureData("cd01", 1, 3f, 2f, true));
         host.Execute("tick 3");
         var points = FrickCore.Instance.m_GetFishPoint;
         Assert.True(points > 0);
@@ -346,6 +348,7 @@ public class FrickTests : GameTest
         host.Execute("tick 5");
         var first = CollectionCore.Instance.GetCollectionData(FrickCore.Instance.m_CaptureDataList[0].creatureId);
         Assert.Equal(first.collectionName, Text("FrickCanvas/Result/Performance/CreatureName"));
+        Assert.Equal("cd01", Build.All<FishDisplay>().Single().m_data.name);
         for (int i = 0; i < FrickCore.Instance.m_CaptureDataList.Count; i++) { host.Execute("call ResultPerformance TouchPossible"); host.Execute("tap 375 667"); }
         Assert.True(Object.FindObjectOfType<ResultObject>().GetComponent<Animator>().GetBool("IsPlay"));
         host.Execute("call ResultObject StartRankCount");
