@@ -44,7 +44,13 @@ public class GachaTests : GameTest
         // Fish points or diamonds won show as the new totals; an item as its saved name.
         Assert.Equal(prize[0] == "フィッシュポイント" ? "FP300" : prize[0] == "ダイヤ" ? "D5" : prize[0], prize.Last());
         Assert.False(((GameObject)Build.Get(manager, "m_Next")).activeSelf);
-        foreach (var e in new[] { "GachaManager PlayEneygy", "GachaObjectManager GachaShageSwitch False", "GachaEnergy GachaPopUpWindow", "GachaWindow PlayGetSE", "GachaWindow CloseWindow" })
+        // The Tap button plays the energy and pulls the lever: the capsules and the shaking music stop.
+        var music = Build.All<AudioSource>().Single(s => s.isPlaying && s.clip.name == "38Gacha_Shaking");
+        Assert.All(Build.All<GachaObject>(), g => Assert.True((bool)Build.Get(g, "m_ImpactSwitch")));
+        host.Execute("press Tap");
+        Assert.False(music.isPlaying);
+        Assert.All(Build.All<GachaObject>(), g => Assert.False((bool)Build.Get(g, "m_ImpactSwitch")));
+        foreach (var e in new[] { "GachaEnergy GachaPopUpWindow", "GachaWindow PlayGetSE", "GachaWindow CloseWindow" })
         {
             host.Execute("call " + e);
         }

@@ -35,7 +35,7 @@ public static partial class Scenes
         Build.Set(manager, "m_ItemBoxSample", Build.Sprite("ItemBox"), "m_GachaEnergyAnim", energy.GetComponent<Animator>(), "m_ItemBoostManager", ads,
             "m_NormalButton", new List<GameObject> { Build.Button("PlayGacha", canvas, manager.PlayGacha).gameObject, ads.gameObject },
             "m_RareButton", new List<GameObject> { Build.Button("PlayDiamondGacha", canvas, manager.PlayDiamondGacha).gameObject });
-        Build.Button("Tap", canvas, manager.PlayEneygy);
+        Build.Button("Tap", canvas, manager.PlayEneygy).onClick.AddListener(() => capsules.GachaShageSwitch(false));
         // Made-up prizes: kind, tier, number in its list, count, weight (capture nets by their kind).
         manager.m_NGachaList.Add(Prize(ItemCore.ItemType.FishPoint, GachaManager.GachaRare.Normal, 0, 300, 5));
         manager.m_NGachaList.Add(Prize(ItemCore.ItemType.PullOut, GachaManager.GachaRare.Normal, 1, 1, 3));
