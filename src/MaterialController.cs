@@ -5,8 +5,8 @@ public class MaterialController : MonoBehaviour
 {
 
     Material m_Material;
-    // Start is called before the first frame update
-    void Start()
+    // Awake: Ripple.Init sets the material in the frame a pool activates it, before Start runs
+    void Awake()
     {
         // Image.material may be a shared material, so these setters could affect other Images that
         // use it.

@@ -32,7 +32,7 @@ public class DebugTests : GameTest
 
         host.Execute("press Rain");
         Assert.Equal(new[] { "Rain" }, new[] { "Sun", "Cloud", "Rain", "Snow" }.Where(w => Find("PondViewManager/" + w).activeSelf));
-        host.Execute("tap 300 900");
+        Assert.DoesNotContain("[exception]", Logged(() => host.Execute("tap 300 900")));
         var ripple = Build.All<Ripple>().Single(r => r.gameObject.activeSelf);
         Assert.Equal(Camera.main.ScreenToWorldPoint(new Vector3(300f, 900f, 0f)).y, ripple.transform.position.y, 3);
         host.Execute("tick 0.8");
