@@ -90,7 +90,7 @@ public class Host
                 Find(string.Join(" ", rest));
                 break;
             case "field":
-                m_Out.WriteLine(rest[1] + " = " + JsonConvert.SerializeObject(Build.Get(Live(rest[0]), rest[1])));
+                m_Out.WriteLine(rest[1] + " = " + JsonConvert.SerializeObject(Build.Get(Live(rest[0]), rest[1]), AssetFiles.Settings));
                 break;
             case "set":
                 var owner = Live(rest[0]);
