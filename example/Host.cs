@@ -123,8 +123,8 @@ public class Host
     }
 
     /// <summary>
-    /// Calls a public method on the live component of that type (an active one first), as a
-    /// button's or an animation's event does; arguments are converted to the parameters' types.
+    /// Calls a method (a private one too) on the live component of that type (an active one first),
+    /// as a button's or an animation's event does; arguments are converted to the parameters' types.
     /// </summary>
     public static object Call(string _type, string _method, params string[] _args)
     {
@@ -132,10 +132,10 @@ public class Host
         return Invoke(target.GetType(), target, _method, _args);
     }
 
-    /// <summary> Calls the public method of that name whose parameters the arguments fit (static when there is no target), then runs a frame. </summary>
+    /// <summary> Calls the method of that name whose parameters the arguments fit (public static when there is no target), then runs a frame. </summary>
     static object Invoke(Type _type, object _target, string _method, string[] _args)
     {
-        var method = _type.GetMethods(BindingFlags.Public | (_target == null ? BindingFlags.Static : BindingFlags.Instance))
+        var method = _type.GetMethods(BindingFlags.Public | (_target == null ? BindingFlags.Static : BindingFlags.Instance | BindingFlags.NonPublic))
                           .Where(m => m.Name == _method && m.GetParameters().Length == _args.Length)
                           .OrderBy(m => Fits(m, _args) ? 0 : 1).FirstOrDefault();
         if (method == null) { throw new ArgumentException("no method " + _type.Name + "." + _method + " with " + _args.Length + " arguments"); }

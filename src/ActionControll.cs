@@ -232,9 +232,7 @@ public class ActionControll : MonoBehaviour
     }
     private void MouseDown()
     {
-        // Input.GetTouch(0) throws when there are no touches, so this path depends on a touch
-        // being present.
-        if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+        if (Input.touchCount > 0 && UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
         {
             return;
         }

@@ -1,10 +1,12 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
-/// Message popup with yes and no buttons. Each button runs the actions added for it, then closes
-/// the window; with no action added a button only closes it.
+/// Message popup with yes and no buttons. Each button closes the window, then runs the actions
+/// added for it on the next frame, once the window is gone, so that an action can open the next
+/// window; with no action added a button only closes it.
 /// </summary>
 public class NormalPopUpWindow : PopUpWindow {
 
@@ -34,19 +36,26 @@ public class NormalPopUpWindow : PopUpWindow {
   /// はいボタン
   /// </summary>
   public void PushYes() {
-    if (m_YesAction != null) {
-      m_YesAction();
-    }
     Quit();
+    SingletonMonoBehaviour<UiCore>.Instance.StartCoroutine(RunAfterQuit(m_YesAction));
   }
 
   /// <summary>
   /// いいえボタン
   /// </summary>
   public void PushNo() {
-    if (m_NoAction != null) {
-      m_NoAction();
-    }
     Quit();
+    SingletonMonoBehaviour<UiCore>.Instance.StartCoroutine(RunAfterQuit(m_NoAction));
+  }
+
+  /// <summary>
+  /// ウィンドウが消えた次のフレームで処理を呼ぶ
+  /// </summary>
+  /// <param name="_action"></param>
+  private IEnumerator RunAfterQuit(UnityAction _action) {
+    yield return null;
+    if (_action != null) {
+      _action();
+    }
   }
 }

@@ -76,6 +76,9 @@ public class FrickTests : GameTest
         var host = Round("PondData1", 5, CaptureItem.CaptureType.Drag);
         Assert.Equal("投網", Text("FrickCanvas/FrickWindow/ItemContent/CaptureNode(Clone)/NameTexts"));
         Assert.True(Object.FindObjectOfType<FrickWindow>().m_ItemBaseAnim.GetBool("BaseStart"));
+        // A drag that begins on nothing drops nothing on the slot.
+        host.Execute("drag 375 700 600 250");
+        Assert.Equal("", FrickWindow.main.m_FrickItem);
         host.Execute("drag 150 250 600 250");
         Assert.Equal("投網", Text("FrickCanvas/FrickWindow/FrickBase/Capture/Name"));
         Assert.Equal("投網", Text("FrickCanvas/FrickWindow/FrickBase/Capture/CaptureType"));
@@ -85,6 +88,7 @@ public class FrickTests : GameTest
         Assert.NotNull(Object.FindObjectOfType<ActionToami>());
         Assert.Equal(2, ActionControll.main.m_ItemPower);
         Assert.True(Object.FindObjectOfType<FrickTimer>().m_IsPlaying);
+        Assert.DoesNotContain(Engine.Exceptions, e => e.StackTrace.Contains("ItemDrop"));
     }
 
     /// <summary> 15 more seconds: free the first time, then by an ad after an hour, else for 1000 fish points taken at the start. </summary>
@@ -259,12 +263,20 @@ public class FrickTests : GameTest
         EventCore.Instance.GetAllEventData();
         Engine.Tick(1f);
         ItemCore.Instance.AddBoost(0, 1);
-        var host = Round("PondData1", 5, CaptureItem.CaptureType.UpDown);
-        host.Execute("drag 150 250 600 250");
-        host.Execute("call FrickWindow CallBoostUI");
-        host.Execute("call BoostNode SetFrickBase");
+        var host = Round("PondData1", 5, CaptureItem.CaptureType.UpDown, CaptureItem.CaptureType.Tap);
+        // Each pick closes the view; the close clip's event (ClearAllViewContents) lets it open again.
+        foreach (var pick in new[] { "CaptureButton たも網", "TimeButton 延長タイマー", "CaptureButton 地引網", "TimeButton BoostButton" })
+        {
+            host.Execute("press " + pick.Split(' ')[0]);
+            host.Execute("press " + pick.Split(' ')[1]);
+            host.Execute("call FrickWindow ClearAllViewContents");
+        }
         Assert.Equal("延長タイマー", Text("FrickCanvas/FrickWindow/FrickBase/Boost/Name"));
-        host.Execute("call FrickWindow AddBoost");
+        Assert.Equal("地引網", Text("FrickCanvas/FrickWindow/FrickBase/Capture/Name"));
+        Assert.Equal("救出時間が15秒延長されました!", Text("UiCore/SystemWindow(Clone)/Message"));
+        host.Execute("call NormalPopUpWindow PushYes");
+        host.Execute("press TimeButton");
+        Assert.Equal("これ以上増やせません", Text("UiCore/SystemWindow(Clone)/Message"));
         host.Execute("call NormalPopUpWindow PushYes");
         Start(host, false);
         Assert.Equal("73", Text("FrickCanvas/FrickTimer"));
@@ -292,6 +304,7 @@ public class FrickTests : GameTest
         Assert.False(ES2.Exists("SData?tag=CAPTURE0&encrypt=true&encryptiontype=obfuscate&password=IKMZ"));
         Assert.False(ES2.Exists("SData?tag=BOOST0&encrypt=true&encryptiontype=obfuscate&password=IKMZ"));
         Assert.Contains("RescureResult", Build.All<AudioSource>().Where(s => s.isPlaying && s.loop).Select(s => s.clip.name));
+        Assert.DoesNotContain(Engine.Exceptions, e => e.StackTrace.Contains("ActionControll") || e.StackTrace.Contains("ItemDrop"));
     }
 
     /// <summary> A round with no catch still ends on time and uses up the net; its result goes straight to the board and the gauge. </summary>

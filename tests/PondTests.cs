@@ -89,6 +89,8 @@ public class PondTests : GameTest
         var host = Enter(Launch());
         ItemCore.Instance.AddItem(ItemCore.ItemType.PullOut, 1, 1);
         host.Execute("tap 100 100");
+        // A drag that begins on nothing drops nothing on the pump slot.
+        host.Execute("drag 375 900 600 400");
         host.Execute("call ItemWindow PondPullOutStart");
         Assert.Contains("水抜きアイテムが設定されていません", Message());
         host.Execute("call NormalPopUpWindow PushYes");
@@ -135,6 +137,7 @@ public class PondTests : GameTest
         host.Execute("call ItemWindow PondPullOutStart");
         Assert.Equal(1000, PlayerCore.Instance.GetFishPoint());
         Assert.Equal(6, PondCore.Instance.GetTrapToralPower(Name));
+        Assert.DoesNotContain(Engine.Exceptions, e => e.StackTrace.Contains("ItemDrop"));
     }
 
     [Fact]

@@ -67,5 +67,6 @@ public class ShopTests : GameTest
         host.Execute("call FishPointShop BuyFishPoint 0");
         host.Execute("call NormalPopUpWindow PushYes");
         Assert.Equal(new[] { 2000, 0 }, new[] { PlayerCore.Instance.GetFishPoint(), PlayerCore.Instance.GetDiamond() });
+        Assert.Equal("購入が完了しました", Message());
     }
 }

@@ -23,9 +23,11 @@ public class UiCoreTests : GameTest
         Assert.Equal("no", chosen);
         Assert.Null(Object.FindObjectOfType<NormalPopUpWindow>());
 
-        ui.SystemWindow("one", () => chosen = "only");
+        // A window that the answer opens is shown.
+        ui.SystemWindow("one", () => ui.SystemWindow("opened by the answer"));
         host.Execute("call NormalPopUpWindow PushNo");
-        Assert.Equal("only", chosen);
+        Assert.EndsWith("opened by the answer", Message());
+        host.Execute("call NormalPopUpWindow PushNo");
 
         ui.SystemWindow("plain");
         host.Execute("tick");

@@ -108,7 +108,7 @@ namespace UnityEngine.EventSystems
                 var under = RaycastUI(pos);
                 if (m_Dragging)
                 {
-                    Execute<IDropHandler>(under, h => h.OnDrop(m_Pointer));
+                    if (m_Pointer.pointerDrag != null) { Execute<IDropHandler>(under, h => h.OnDrop(m_Pointer)); }
                     Execute<IEndDragHandler>(m_Pointer.pointerDrag, h => h.OnEndDrag(m_Pointer));
                 }
                 else if (Handler<IPointerClickHandler>(under) == Handler<IPointerClickHandler>(m_Pointer.pointerPress))
