@@ -109,6 +109,7 @@ namespace UnityEngine
             s_StartQueue.Clear();
             s_PendingScene = null;
             Exceptions.Clear();
+            SceneManager.ClearLoaded();
             Time.timeScale = 1f;
         }
 

@@ -24,6 +24,8 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string sceneName) { Engine.RequestScene(sceneName); }
         public static AsyncOperation LoadSceneAsync(string sceneName) { return Engine.RequestScene(sceneName); }
 
+        internal static void ClearLoaded() { sceneLoaded = null; }
+
         internal static void RaiseLoaded(Scene scene, LoadSceneMode mode)
         {
             if (sceneLoaded == null) { return; }
