@@ -26,6 +26,12 @@ public class FishDisplay : MonoBehaviour
     
     private float m_positionZ;
 
+    //配置された位置を定位置にする
+    void Awake()
+    {
+        m_defaultPosition = transform.position;
+    }
+
     //始まったときの処理
     void Start()
     {
@@ -39,7 +45,7 @@ public class FishDisplay : MonoBehaviour
     private void Init()
     {
         //アニメーションを行うスクリプトを取得
-        m_animations = GetComponentsInChildren<IAnimation>().ToList();
+        m_animations = GetComponentsInChildren<IAnimation>(true).ToList();
     }
     // Update is called once per frame
     void Update()
@@ -95,13 +101,13 @@ public class FishDisplay : MonoBehaviour
     {
         // Init runs before any receiver reads GetData.
         m_data.Init();
-        IReceiver[] receivers = GetComponentsInChildren<IReceiver>();
+        IReceiver[] receivers = GetComponentsInChildren<IReceiver>(true);
         foreach (IReceiver receiver in receivers)
         {
             receiver.DataReceive(m_data.GetData());
         }
-        // Animated parts are gathered after the receivers have run. Inactive children are skipped,
-        // so a part that becomes active later is not animated until the next DataReceive.
+        // Animated parts are gathered after the receivers have run. Inactive parts are included, since
+        // the manager loads data while the fish is still hidden.
         Init();
     }
 

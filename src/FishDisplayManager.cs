@@ -33,7 +33,11 @@ public class FishDisplayManager : MonoBehaviour
     }
     void OnDestroy()
     {
-        Instance = null;
+        // A copy that destroyed itself in Awake leaves the first manager in place.
+        if (Instance == this)
+        {
+            Instance = null;
+        }
     }
     #endregion
     /// <summary>
@@ -48,7 +52,7 @@ public class FishDisplayManager : MonoBehaviour
         // SetActive(true).
         fish.SetActive(false);
         m_fish = fish.GetComponent<FishDisplay>();
-        m_layerChangerList = fish.GetComponentsInChildren<OrderInLayerChanger>().ToList();
+        m_layerChangerList = fish.GetComponentsInChildren<OrderInLayerChanger>(true).ToList();
     }
 
     /// <summary>

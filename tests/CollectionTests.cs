@@ -36,7 +36,11 @@ public class CollectionTests : GameTest
         Assert.Equal(new[] { "AL007", "AL011", "cd01" }, Shown());
         Click(Build.All<CollectionNode>().Single(n => (string)Build.Get(n, "m_CollectionID") == "cd01").GetComponent<UnityEngine.UI.Button>());
         Assert.Equal(new[] { "ハコイシガイ", "1" }, new[] { "CreatureName", "CaptureCount" }.Select(CardText));
-        Assert.Equal("cd01", UnityEngine.Object.FindObjectOfType<FishDisplay>().m_data.name);
+        var fish = UnityEngine.Object.FindObjectOfType<FishDisplay>();
+        Assert.Equal("cd01", fish.m_data.name);
+        // The display, loaded while hidden, shows the parts, each raised 10 over its own order (body 1, fin 0, head 2) for the card.
+        var parts = fish.GetComponentsInChildren<OrderInLayerChanger>().Select(c => c.GetComponent<SpriteRenderer>());
+        Assert.Equal(new[] { "cd01_Body:11", "cd01_Fin:10", "cd01_Head:12" }, parts.Select(r => r.sprite?.name + ":" + r.sortingOrder));
         host.Execute("call CollectionContent SwitchRareFillter 1");
         Assert.Equal(new[] { "AL007" }, Shown());
         host.Execute("call CollectionContent FillterCard 1");

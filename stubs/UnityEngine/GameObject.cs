@@ -107,6 +107,8 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             var list = new List<T>();
+            // As in Unity, an object that is inactive itself or under an inactive parent finds nothing unless includeInactive.
+            for (var t = transform; t != null && !includeInactive; t = t.parent) { if (!t.gameObject.m_ActiveSelf) { return list.ToArray(); } }
             Collect(list, includeInactive);
             return list.ToArray();
         }
