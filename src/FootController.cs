@@ -90,7 +90,6 @@ public class FootController : MonoBehaviour
     {
         _time = Mathf.Max(0, _time);
         transform.localPosition = m_defaultPosition + m_param.m_translateVelocity * Mathf.Abs(Mathf.Sin(_time / 2));
-        transform.Translate(m_param.m_translateVelocity * Mathf.Abs(Mathf.Sin(_time / 2)));
     }
     public void Refresh()
     {

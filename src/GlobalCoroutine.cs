@@ -17,8 +17,8 @@ public class GlobalCoroutine : MonoBehaviour{
     GlobalCoroutine owner = ownerObject.AddComponent<GlobalCoroutine> ();
     if (owner != null)
     {
-      // Do advances src by hand, so yields inside src all just wait a frame and nested yield
-      // instructions are not honoured.
+      // Do advances src by hand and hands on each value src yields, so timed waits and nested
+      // coroutines inside src are honoured.
       owner.StartCoroutine (owner. Do (coroutine));
     }
 
@@ -29,7 +29,7 @@ public class GlobalCoroutine : MonoBehaviour{
   {
     while (src.MoveNext ()) 
     {
-      yield return null;  
+      yield return src.Current;
     }
     // The owner object removes itself once the enumerator finishes.
     Destroy (this.gameObject);

@@ -42,7 +42,7 @@ public class DebugTests : GameTest
         Assert.False(Find("DebugCanvas/DebugWindow").activeSelf || Find("DebugCanvas/DebugButton").activeSelf);
     }
 
-    /// <summary> The overlay made at the title names each scene loaded; in the debug round D and A step the viewer's creature, wrapping at both ends. </summary>
+    /// <summary> The overlay made at the title names each scene loaded; in the debug round the viewer's creature moves its legs, and D and A step it, wrapping at both ends. </summary>
     [Fact]
     public void TheSceneNameFollowsTheLoadsAndTheDebugRoundsViewerStepsThroughEveryCreature()
     {
@@ -52,6 +52,12 @@ public class DebugTests : GameTest
         Assert.Contains("DebugSceneName/SceneName: FrickPlayTest", Host.Texts());
         var body = Find("FishDisplay(Clone)/Body").GetComponent<SpriteRenderer>();
         Assert.Equal("AL007_Body", body.sprite.name);
+        // AL007's front leg rests a second, then reaches (0.1, -0.2) from its place (y -0.4) in one second and holds there.
+        var leg = Find("FishDisplay(Clone)/Foot/front_left").transform;
+        host.Execute("tick 0.5");
+        Assert.Equal(-0.4f, leg.localPosition.y, 3);
+        host.Execute("tick 2");
+        Assert.Equal(-0.6f, leg.localPosition.y, 2);
         host.Execute("key D");
         Assert.Equal("AL011_Body", body.sprite.name);
         host.Execute("key A");

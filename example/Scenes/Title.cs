@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -35,7 +36,7 @@ public static partial class Scenes
         Build.Button("Prev", image.transform, ad.PrevAdBanner);
     }
 
-    /// <summary> The creature display prefab: a body, fin, head (with mouth) and tail that take a FishDataInfo's parts. </summary>
+    /// <summary> The creature display prefab: a body, fin, head (with mouth), tail and feet (five, and extensions from a prefab) that take a FishDataInfo's parts. </summary>
     static GameObject FishPrefab()
     {
         return Build.Prefab("FishDisplay", go =>
@@ -58,6 +59,12 @@ public static partial class Scenes
             var tail = Build.Add<MeshRenderer>("Tail", go.transform).gameObject;
             tail.AddComponent<TailDataReceiver>();
             tail.AddComponent<TailShaderController>();
+            var foot = Build.Go("Foot", go.transform);
+            foot.AddComponent<FootDataReceiver>();
+            var feet = new[] { "front_left", "front_right", "back_left", "back_right", "tail" }
+                .SelectMany(f => new object[] { "m_" + f, Build.Add<SpriteRenderer>(f, foot.transform).gameObject.AddComponent<FootController>() });
+            Build.Set(foot.AddComponent<FootManager>(), feet.Concat(new object[] { "m_prefab", Build.Prefab("FootExtension",
+                e => e.AddComponent<SpriteRenderer>().gameObject.AddComponent<FootController>()) }).ToArray());
         });
     }
 }
