@@ -3,12 +3,13 @@ using UnityEngine.UI;
 public static class MaterialExtensions
 {
     /// <summary>
-    /// Prefers the UI Image material and falls back to the Renderer material only when the Image
-    /// has none.
+    /// Prefers the UI Image material and falls back to the Renderer material when there is no Image
+    /// or it has none.
     /// </summary>
     public static Material GetMaterial(this GameObject _g)
     {
-        Material material = _g.GetComponent<Image>().material;
+        Image image = _g.GetComponent<Image>();
+        Material material = image != null ? image.material : null;
 
         if (material == null)
         {

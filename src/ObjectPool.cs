@@ -69,8 +69,8 @@ public class ObjectPool
             _parent = m_Parent;
         }
 
-        // _parent is resolved above but not applied, since SetParent always uses m_Parent.
-        SetParent(ball);
+        // The given parent, or the pool's own when none is given.
+        ball.transform.parent = _parent;
   
 
         ball.SetActive(true);

@@ -14,8 +14,8 @@ public class OrderInLayerforUI : MonoBehaviour
 
     void Awake()
     {
-        // The default parent is the root transform, not the direct parent at start.
-        m_defaultParent = transform.root;
+        // The default parent is the direct parent at start, the one the sibling index belongs to.
+        m_defaultParent = transform.parent;
         m_defaultOrderIndex = transform.GetSiblingIndex();
         SetCurrentOrderIndex();
         SetCurrentParent();

@@ -58,6 +58,9 @@ public class ScaleChanger : MonoBehaviour
             // Checked after applying the scale, so the last frame lands on the target at rate 1.
             if (m_timer.Finish())
             {
+                // Restarts the timer and frees the slot, so a later StartChangeScale runs again.
+                m_timer.Init();
+                m_currentCoroutine = null;
                 break;
             }
 

@@ -13,8 +13,7 @@ public class TransitionButton : MonoBehaviour
     private Canvas m_canvas;
 
     /// <summary>
-    /// The sceneLoaded handler is never removed here, so it is still called after this object is
-    /// gone. The null check on the canvas guards that case.
+    /// The sceneLoaded handler is removed again in OnDestroy.
     /// </summary>
     private void Awake()
     {
@@ -28,6 +27,12 @@ public class TransitionButton : MonoBehaviour
 
         //イベント登録
         UnityEngine.SceneManagement.SceneManager.sceneLoaded += OnSceneLoaded;
+    }
+
+    //イベント解除
+    private void OnDestroy()
+    {
+        UnityEngine.SceneManagement.SceneManager.sceneLoaded -= OnSceneLoaded;
     }
 
 
