@@ -103,12 +103,22 @@ public class DataMigration : MonoBehaviour
                     NCMB.NCMBObject targetObj = new NCMB.NCMBObject(MIGRATION_CLASS);
                     targetObj["Code"] = createUUID;
                     targetObj["UserComfirm"] = false;
-                    // No callback is given, so the upload below starts without waiting for this
-                    // save to finish.
-                    targetObj.SaveAsync();
-
-                    //UUIDを更新し保存
-                    SendMigrationData(createUUID);
+                    // The upload below starts only once this record is saved, so a code is never
+                    // stored without its record.
+                    targetObj.SaveAsync((NCMB.NCMBException error) =>
+                    {
+                        if (error != null)
+                        {
+                            //保存失敗
+                            SingletonMonoBehaviour<UiCore>.Instance.SystemWindow("データが取得できませんでした。\nタイトルへ戻ります",
+                                SingletonMonoBehaviour<SceneCore>.Instance.BackTitle);
+                        }
+                        else
+                        {
+                            //UUIDを更新し保存
+                            SendMigrationData(createUUID);
+                        }
+                    });
                 }
                 else
                 {

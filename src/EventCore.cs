@@ -729,8 +729,8 @@ public class EventCore : SingletonMonoBehaviour<EventCore>
                 break;
         }
 
-        //ミッションデータのリストが上限値をを超えて存在しているかどうか
-        if ((fetchData.Count - 1) <= _missionNumber)
+        //ミッションデータのリストに目標番号が存在しているかどうか
+        if (_missionNumber <= (fetchData.Count - 1))
         {
             return true;
         }

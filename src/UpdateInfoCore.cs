@@ -13,7 +13,7 @@ public class UpdateInfoCore : SingletonMonoBehaviour<UpdateInfoCore> {
 
     public UpdateInfo(string _device, string _version, string _link) {
       DeviceType = _device;
-      Version = float.Parse(_version);
+      Version = float.Parse(_version, System.Globalization.CultureInfo.InvariantCulture);
       StoreLink = _link;
     }
   }
@@ -90,7 +90,7 @@ public class UpdateInfoCore : SingletonMonoBehaviour<UpdateInfoCore> {
   private void CheckVersion(float _latestversion, string _link) {
     Debug.Log("CHECK VERSION");
     //アプリの現在のバージョン(同梱されているバージョンを仮定)
-    float appversion = float.Parse(Application.version);
+    float appversion = float.Parse(Application.version, System.Globalization.CultureInfo.InvariantCulture);
 
     //バージョンアップの有無
     float ver = _latestversion;

@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -67,18 +69,25 @@ public class ServerTests : GameTest
 
     [Theory]
     [InlineData("[]", false)]
-    [InlineData("[{'01_DEVICETYPE':'Android','02_BUILDNUMBER':'1.0','03_STORELINK':'store'},{'01_DEVICETYPE':'Ios','02_BUILDNUMBER':'2.0','03_STORELINK':'ios'}]", false)]
+    [InlineData("[{'01_DEVICETYPE':'Android','02_BUILDNUMBER':'1.0','03_STORELINK':'store'},{'01_DEVICETYPE':'Android','02_BUILDNUMBER':'0.95','03_STORELINK':'store'},{'01_DEVICETYPE':'Ios','02_BUILDNUMBER':'2.0','03_STORELINK':'ios'}]", false)]
     [InlineData("[{'01_DEVICETYPE':'Android','02_BUILDNUMBER':'1.1','03_STORELINK':''}]", true)]
     public void WithoutAStoreLinkOrANewerVersionTheGameStarts(string _updateInfo, bool _notice)
     {
         ServerRecords("UPDATEINFO", _updateInfo);
-        var host = Launch();
-        host.Execute("tick 0.2");
-        Assert.Equal(_notice, Message() != null);
-        if (_notice) { host.Execute("call NormalPopUpWindow PushYes"); }
-        host.Execute("call StartSetting KiyakuYes");
-        host.Execute("call StartSetting TransitionLoadScene");
-        Assert.Equal("AssetLoad", SceneManager.GetActiveScene().name);
+        // On a device whose locale writes decimals with a comma, as the versions are written (with a dot).
+        var culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            var host = Launch();
+            host.Execute("tick 0.2");
+            Assert.Equal(_notice, Message() != null);
+            if (_notice) { host.Execute("call NormalPopUpWindow PushYes"); }
+            host.Execute("call StartSetting KiyakuYes");
+            host.Execute("call StartSetting TransitionLoadScene");
+            Assert.Equal("AssetLoad", SceneManager.GetActiveScene().name);
+        }
+        finally { Thread.CurrentThread.CurrentCulture = culture; }
     }
 
     [Theory]
@@ -168,6 +177,8 @@ public class ServerTests : GameTest
         Assert.Equal(new[] { "NA001" }, events.m_MonthlyData.Select(m => m.missionTarget));
         Assert.Empty(events.m_MonthHeadData);
         Assert.Equal(new[] { "NA003" }, events.m_OnAirData.Select(m => m.missionTarget));
+        Assert.True(events.CheckEventMission(EventCore.EventType.Monthly, 0));
+        Assert.False(events.CheckEventMission(EventCore.EventType.Monthly, 1));
         Assert.True(events.CheckAppearanceEvent("Big pond"));
         Assert.Equal(new[] { "NA001:10", "NA002:20" }, events.m_PassChangedFrickData.Select(f => f.createCreatureId + ":" + f.createCreaturePercent));
     }
@@ -198,6 +209,15 @@ public class ServerTests : GameTest
     {
         var host = Open("Migration");
         PlayerCore.Instance.AddFishPoint(500);
+        // A code whose record the server fails to save is not issued: the window says so and the device stays open.
+        Directory.CreateDirectory(Store("MIGRATION.json"));
+        host.Execute("call DataMigration SendMigrationCode");
+        host.Execute("tick 0.2");
+        Assert.EndsWith("データが取得できませんでした。 / タイトルへ戻ります", Message());
+        host.Execute("call NormalPopUpWindow PushYes");
+        host.Execute("scene Migration");
+        Assert.Null(Message());
+        Directory.Delete(Store("MIGRATION.json"));
         var save = File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "SData"));
         host.Execute("call DataMigration SendMigrationCode");
         host.Execute("tick 0.2");
