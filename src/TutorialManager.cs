@@ -111,7 +111,7 @@ public class TutorialManager : MonoBehaviour
 
     IEnumerator InitMove()
     {
-        yield return new WaitForSeconds(m_StartDelay);
+        yield return new WaitForSecondsRealtime(m_StartDelay);
         m_IsInit = true;
         TutorialMessage.main.ResetMessage();
         // Places the message frame for the current task once the delay has passed.

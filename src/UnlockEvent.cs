@@ -53,6 +53,7 @@ public class UnlockEvent : MonoBehaviour
     public void PlayUnlockEvent(List<PondData> _pList)
     {
         m_UnlockPondList = _pList;
+        m_UnlockNumber = 0;
 
         ReflashInfo();
         

@@ -75,6 +75,9 @@ public class MapTests : GameTest
         Assert.False(PondCore.Instance.GetUnlockPond(4));
         Assert.False(On("UnlockEvent"));
         Assert.True(On("LoginBonus/LoginBonusPanelAnim"));
+        // A later unlock event on the same card starts at its first pond.
+        UnlockEvent.main.PlayUnlockEvent(new System.Collections.Generic.List<PondData> { PondCore.Instance.GetPondData("PondData4") });
+        Assert.Equal(new[] { "みずならの大池" }, Shown("MapCanvas/UnlockEvent/PondName"));
 
         host.Execute("scene Map");
         host.Execute("tick 0.2");
@@ -105,8 +108,11 @@ public class MapTests : GameTest
         ES2.Save(1, "SData?tag=MISSON_NUMBER0");
         ES2.Save("NA001", "SData?tag=MISSION_TARGET0");
         PondCore.Instance.SaveUnlockPond(2);
+        // The day's missions are drawn from the encyclopedia's creatures already rescued.
+        foreach (var rescued in new[] { "NA003", "AL007", "AL011" }) { CollectionCore.Instance.UpdateCreatureTotalCount(rescued, 1); }
         host.Execute("scene Map");
         host.Execute("tick 1.1");
+        Assert.Equal(new[] { "AL007", "AL011", "NA003" }, Enumerable.Range(0, 3).Select(i => MissionCore.Instance.GetMission(i).missionTarget).OrderBy(t => t));
         Assert.Equal(1000, PlayerCore.Instance.GetFishPoint());
         Assert.Equal(new[] { "1000" }, Shown("PlayerCore/HUD/FishPoint"));
         Assert.True(On("LoginBonus/LoginBonusPanelAnim"));

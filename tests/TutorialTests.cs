@@ -113,7 +113,11 @@ public class TutorialTests : GameTest
         host.Execute("tap 400 100");
         Assert.Equal("TutorialFrick1", Scene());
         ItemCore.Instance.AddItem(ItemCore.ItemType.Capture, 0, 1);
+        // Time stopped during the start delay (as a first task's event may do) still lets the first message show.
+        host.Execute("call TutorialManager TutorialStopTime");
         host.Execute("tick 3");
+        Assert.Equal("ここは救出ラウンド。池の生き物をたすけよう！", Message());
+        host.Execute("call TutorialManager TutorialStartTime");
         host.Execute("tap 375 1100");
         Assert.False(FrickWindow.main.m_IsBasePlay);
         host.Execute("press 受け取る");
