@@ -75,6 +75,7 @@ public class Diary : MonoBehaviour
         m_PickUpPictureName = t_pondName;
         // Picture numbers start at 1, not 0.
         m_PickUpPictureCount = 1;
+        DestroyPhoto(m_PickUpImage);
 
         bool flag = false;
         int t_canPictureNumber = 1;
@@ -106,6 +107,7 @@ public class Diary : MonoBehaviour
         m_PickUpObject.SetActive(true);
 
         DiaryPage n_pagedata = DiaryCore.Instance.GetDiaryPage(t_pondName, m_PickUpPictureCount);
+        Destroy(n_pagedata.m_Texture2D);
         m_PickUpImage.texture = n_pagedata.m_Texture;
         m_PickUpImage.SetNativeSize();
         RectTransform t_rect = m_PickUpImage.GetComponent<RectTransform>();
@@ -129,6 +131,7 @@ public class Diary : MonoBehaviour
         SoundManager.Instance.PlaySe("44Album_Flip");
 
         m_PickUpObject.SetActive(true);
+        DestroyPhoto(m_PickUpImage);
         // Unlike PickUpCanvas, an empty slot still opens the view, showing the default image.
         if (!DiaryCore.Instance.CheckDiary(t_pondName, m_PickUpPictureCount))
         {
@@ -139,6 +142,7 @@ public class Diary : MonoBehaviour
         else
         {
             DiaryPage n_page = DiaryCore.Instance.GetDiaryPage(t_pondName, m_PickUpPictureCount);
+            Destroy(n_page.m_Texture2D);
             m_PickUpImage.texture = n_page.m_Texture;
             m_PickUpImage.SetNativeSize();
             RectTransform t_rect = m_PickUpImage.GetComponent<RectTransform>();
@@ -161,7 +165,19 @@ public class Diary : MonoBehaviour
     {
         for (int i = 0; i < m_SetImages.Length; i++)
         {
+            DestroyPhoto(m_SetImages[i]);
             m_SetImages[i].texture = m_DefaultImage;
+        }
+    }
+
+    /// <summary>
+    /// Destroys the loaded photo an image shows before it is replaced; the default image stays.
+    /// </summary>
+    private void DestroyPhoto(RawImage _image)
+    {
+        if (_image.texture != m_DefaultImage)
+        {
+            Destroy(_image.texture);
         }
     }
 
@@ -252,6 +268,7 @@ public class Diary : MonoBehaviour
                 }
 
                 DiaryPage t_pagedata = DiaryCore.Instance.GetDiaryPage(t_setTextureName, t_pictureNumber);
+                Destroy(t_pagedata.m_Texture2D);
                 m_SetImages[i].texture = t_pagedata.m_Texture;
                 m_SetImages[i].SetNativeSize();
                 RectTransform t_rect = m_SetImages[i].GetComponent<RectTransform>();

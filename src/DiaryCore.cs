@@ -130,6 +130,8 @@ public class DiaryCore : SingletonMonoBehaviour<DiaryCore>
         Texture t_picturetex = LoadTexture(t_imagepath);
         Texture2D t_picture2d = LoadTexture2D(t_picturetex);
         byte[] t_SetPngData = t_picture2d.EncodeToPNG();
+        Destroy(t_picturetex);
+        Destroy(t_picture2d);
 
         //指定した番号に上書きします
         string t_savepath = _pondName + imageName + _saveNumber + fileName;
@@ -293,8 +295,8 @@ public class DiaryCore : SingletonMonoBehaviour<DiaryCore>
     }
 
     /// <summary>
-    /// Copies through a temporary render target and restores the previous active RenderTexture
-    /// afterwards.
+    /// Copies through a temporary render target, restores the previous active RenderTexture
+    /// afterwards and destroys the render target.
     /// </summary>
     private Texture2D LoadTexture2D(Texture self)
     {
@@ -315,6 +317,7 @@ public class DiaryCore : SingletonMonoBehaviour<DiaryCore>
         t_returnTex.Apply();
 
         RenderTexture.active = active;
+        Destroy(render);
         return t_returnTex;
     }
 

@@ -41,6 +41,10 @@ public class AlbumTests : GameTest
         Assert.Equal(new[] { "一枚目", "1/2" }, new[] { "PickComment", "PickPage" }.Select(p => Host.Texts().Single(t => t.StartsWith("UICanvas/PickUp/" + p + ": ")).Split(new[] { ": " }, 2, StringSplitOptions.None)[1]));
         host.Execute("call Diary NextPicture");
         Assert.Contains("UICanvas/PickUp/PickComment: 二枚目", Host.Texts());
+        // Paging through the photos holds no more textures than showing one does.
+        var textures = Resources.FindObjectsOfTypeAll<Texture>().Length;
+        foreach (var page in new[] { "PrevPicture", "NextPicture", "PrevPicture", "NextPicture" }) { host.Execute("call Diary " + page); }
+        Assert.Equal(textures, Resources.FindObjectsOfTypeAll<Texture>().Length);
         Assert.False(GameObject.Find("PickUp").transform.Find("NextPicture").gameObject.activeSelf);
         Assert.Contains("image=\"" + Application.persistentDataPath + "/はじまりの池ScreenShot2.png\"", Logged(() => host.Execute("call Diary SNSButton")));
 

@@ -10,6 +10,9 @@ namespace UnityEngine
 
     public class Texture : Object
     {
+        /// <summary> The textures made, kept (as the engine keeps them) until they are destroyed. </summary>
+        internal static readonly List<Texture> s_Made = new List<Texture>();
+        protected Texture() { s_Made.Add(this); }
         public int width { get; protected set; }
         public int height { get; protected set; }
     }

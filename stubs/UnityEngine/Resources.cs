@@ -46,6 +46,14 @@ namespace UnityEngine
                             .Select(f => AssetFiles.Read(f, type, s_Cache)).FirstOrDefault(o => o != null);
         }
 
+        /// <summary> The objects of a type the engine holds: game objects and their components (inactive ones too) and textures, until destroyed. </summary>
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object
+        {
+            Texture.s_Made.RemoveAll(t => t.m_Destroyed);
+            return Engine.LiveObjects().SelectMany(g => new Object[] { g }.Concat(g.m_Components.Where(c => !c.m_Destroyed)))
+                         .Concat(Texture.s_Made).OfType<T>().ToArray();
+        }
+
         public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
         public static Object[] LoadAll(string path, Type type)
         {
