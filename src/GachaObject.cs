@@ -23,6 +23,11 @@ public class GachaObject : MonoBehaviour
     private Vector3 m_Initposition;
 
     /// <summary>
+    /// 初期角度
+    /// </summary>
+    private Quaternion m_InitRotation;
+
+    /// <summary>
     /// スプライトレンダー
     /// </summary>
     private SpriteRenderer m_Sp;
@@ -43,9 +48,9 @@ public class GachaObject : MonoBehaviour
 
     private void Start()
     {
-        // Only objects flagged m_IsInit record a home position, so for the others m_Initposition
-        // stays at the zero vector.
-        if (m_IsInit) m_Initposition = transform.position;
+        // Every object records its placed position and rotation, which stopping the shake restores.
+        m_Initposition = transform.position;
+        m_InitRotation = transform.rotation;
     }
 
     // Update is called once per frame
@@ -100,9 +105,9 @@ public class GachaObject : MonoBehaviour
 
         if(!m_ImpactSwitch)
         {
-            // Stopping snaps the object back to m_Initposition, which is the zero vector for
-            // objects not flagged m_IsInit.
+            // Stopping snaps the object back to its placed position and undoes the body's rotation.
             transform.position = m_Initposition;
+            transform.rotation = m_InitRotation;
         }
     }
 

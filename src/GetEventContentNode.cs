@@ -96,6 +96,10 @@ public class GetEventContentNode : MonoBehaviour
     public void UpdateFishInfo(GetEventContent _gec, UnityAction _afterAction)
     {
         m_FishImage.sprite = _gec.m_FishSprite;
+        if (_gec.m_FishSprite == null)
+        {
+            m_FishImage.sprite = m_DefalutSprite;
+        }
         m_FishName.text = _gec.m_FishName;
         m_FishTypeText.text = GetTypeName(_gec.m_FishType);
         m_Size.text = _gec.m_FishSize;

@@ -225,8 +225,8 @@ public class MapCamera : MonoBehaviour
     /// <param name="_zoom"></param>
     public void Zoom (int _zoom)
     {
-        // Manual zoom is clamped to sizes from 3 to 10, but the next Update sets the size again
-        // from the interpolation.
+        // Manual zoom is clamped to sizes from 3 to 10 and becomes the size the next Update
+        // interpolates to.
         Camera.main.orthographicSize = Camera.main.orthographicSize + _zoom;
 
         if (Camera.main.orthographicSize > 10)
@@ -238,6 +238,7 @@ public class MapCamera : MonoBehaviour
         {
             Camera.main.orthographicSize = 3;
         }
+        m_CamSize = Camera.main.orthographicSize;
     }
 
     /// <summary>
