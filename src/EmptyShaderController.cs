@@ -16,8 +16,9 @@ public class EmptyShaderController : MonoBehaviour, IReferData<EmptyWaterData>, 
 
     private void Awake()
     {
-        // The splash is instantiated once and stays hidden until PullOutChange shows it.
-        m_waterSprash = Instantiate(m_waterSprashPrefab);
+        // The splash is instantiated once under this object, so the data's splash position is local
+        // to it, and stays hidden until PullOutChange shows it.
+        m_waterSprash = Instantiate(m_waterSprashPrefab, transform);
         m_waterSprash.SetActive(false);
     }
 

@@ -192,9 +192,8 @@ public class FishMoveRect : MonoBehaviour
     {
         if (m_escapeCoroutine != null)
         {
-            // StopAllCoroutines also ends any running fade or scale coroutine, not only the
-            // escape.
-            StopAllCoroutines();
+            // Only the escape is stopped; a running fade or scale coroutine goes on.
+            StopCoroutine(m_escapeCoroutine);
             ChangeSpeed(m_defaultSpeed);
             m_escapeCoroutine = null;
         }
@@ -212,8 +211,8 @@ public class FishMoveRect : MonoBehaviour
         //タップした位置をもとに逃げていく方向を決める
         Vector2 dir = transform.position - _targetPosition;
         Direction = dir;
-        //通常の速度を保存しておく
-        m_defaultSpeed = m_speed;
+        //通常の速度を基準速度への倍率で保存しておく(ChangeSpeedに渡すため)
+        m_defaultSpeed = m_speed / m_defaultSpeedNormal;
         float timer = 0;
         while (true)
         {
@@ -244,6 +243,12 @@ public class FishMoveRect : MonoBehaviour
     {
         //無理やりループを抜ける
         m_escapeEnd = true;
+        // Init clears the flag right after this, so a running escape is stopped here too.
+        if (m_escapeCoroutine != null)
+        {
+            StopCoroutine(m_escapeCoroutine);
+            m_escapeCoroutine = null;
+        }
         //通常の速度に戻し
         ChangeSpeed(m_defaultSpeed);
     }

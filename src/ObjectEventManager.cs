@@ -29,6 +29,11 @@ public class ObjectEventManager : MonoBehaviour
 
     }
 
+    private void Awake()
+    {
+        Singleton();
+    }
+
     // Start is called before the first frame update
     void Start()
     {

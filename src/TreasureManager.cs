@@ -198,6 +198,11 @@ public class TreasureManager : MonoBehaviour
 		{
 			return;
 		}
+		// Nothing is revealed, and no threshold is passed, until Load has set the layout.
+		if ( m_active == TreasureArea.None )
+		{
+			return;
+		}
 		// At most one area is revealed per frame.
 		if ( PullOutWaterManager.Instance.GetNowPondAmount() > m_ActivePercent[m_currentIndex] )
         {

@@ -73,6 +73,10 @@ public class PondTests : GameTest
         Assert.Equal(30, PondCore.Instance.GetPondAmountWater(Name));
         Assert.False(PondCore.Instance.CheckUsedPullOutItem(Name));
         Assert.Contains("PullOutComplateEffect/ComplateText: 水抜き完了!!", Host.Texts());
+        // The splash shows on the empty water layer, at the data's place in it.
+        var splash = GameObject.Find("WaterSprash(Clone)").transform;
+        Assert.Same(Object.FindObjectOfType<EmptyShaderController>().transform, splash.parent);
+        Assert.Equal(new Vector3(0f, -1f, 0f), splash.localPosition);
         // The hand pump lasts one drain.
         Assert.False(ES2.Exists("SData?tag=PULLOUT0"));
 
@@ -200,6 +204,19 @@ public class PondTests : GameTest
         Assert.Equal(300, PlayerCore.Instance.GetFishPoint());
         Assert.Contains("ItemEffect/ItemName: 300フィッシュポイント", Host.Texts());
         Assert.False(treasure.gameObject.activeSelf);
+
+        // With every treasure taken, the next visit lays out new ones (all four at a rate of 100),
+        // shown at once on the drained pond.
+        foreach (var t in Shown())
+        {
+            at = Camera.main.WorldToScreenPoint(t.transform.position);
+            host.Execute("tap " + at.x + " " + at.y);
+        }
+        Assert.Empty(Shown());
+        SceneManager.sceneLoaded += (_scene, _mode) => { foreach (var m in Object.FindObjectsOfType<TreasureManager>()) { Build.Set(m, "m_addAppearRate", 100); } };
+        host.Execute("call PondCore LoadSceneChange 1");
+        host.Execute("tick 1");
+        Assert.Equal(4, Shown().Count);
     }
 
     static System.Collections.Generic.List<Treasure> Shown()
@@ -248,6 +265,20 @@ public class PondTests : GameTest
     public void PondLifeFollowsTheWeatherTimeAndTaps()
     {
         var host = Enter(Launch());
+        Assert.Same(Object.FindObjectOfType<ObjectEventManager>(), ObjectEventManager.Instance);
+        // A tapped fish flees, then swims on at its speed; tapped again while fleeing, it still fades in
+        // (the spawner switched off, so that it is not sent back in meanwhile).
+        host.Execute("tick 0.5");
+        FishSpawnerRect.Instance.Active(true);
+        var fish = Build.All<FishMoveRect>().First(f => f.gameObject.activeInHierarchy);
+        var speed = fish.m_speed;
+        fish.TapReaction(fish.transform.position - Vector3.right);
+        host.Execute("tick 0.1");
+        fish.TapReaction(fish.transform.position - Vector3.right);
+        var scale = fish.transform.localScale;
+        host.Execute("tick 1");
+        Assert.Equal(speed, fish.m_speed, 3);
+        Assert.NotEqual(scale, fish.transform.localScale);
         var weather = WeatherCore.Instance.GetNowWeather(WeatherCore.Prefecture.Tokyo);
         var loops = Build.All<AudioSource>().Where(s => s.isPlaying && s.loop).Select(s => s.clip.name).ToList();
         Assert.Contains("WaterMedium", loops);
