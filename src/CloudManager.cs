@@ -77,7 +77,7 @@ public class CloudManager : MonoBehaviour {
         if (a < -(m_canvasSize.x / 2.0f + (_sizeX / 2.0f)))
         {
             //飛び出した位置から蘇らせる
-            return (m_canvasSize.x / 2.0f) - (a - (m_canvasSize.x / 2.0f + (_sizeX / 2.0f)));
+            return (m_canvasSize.x / 2.0f + (_sizeX / 2.0f)) + (a + (m_canvasSize.x / 2.0f + (_sizeX / 2.0f)));
         }
 
         return a;

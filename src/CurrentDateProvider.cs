@@ -71,9 +71,13 @@ public class CurrentDateProvider : MonoBehaviour
 
     public void SetTime()
     {
-        m_currentTime = SpanOfTime.GetCurrentTime();
+        // With the custom time switch on, the time and day set in the inspector are kept.
+        if (!m_useCustomTime)
+        {
+            m_currentTime = SpanOfTime.GetCurrentTime();
 
-        m_currentDay = DateOfMonth.GetCurrentDate();
+            m_currentDay = DateOfMonth.GetCurrentDate();
+        }
 
         m_state = GetCurrentState();
 
@@ -81,15 +85,15 @@ public class CurrentDateProvider : MonoBehaviour
     }
 
     /// <summary>
-    /// Finds the first season start on or after today and returns the season before it. Example: on
-    /// 5/1 Spring 3/21 is earlier but Summer 6/21 is later, so index 1 is hit and index 0 (Spring)
-    /// is returned. Dates before 3/21 or after 12/22 fall through to the last entry, Winter.
+    /// Finds the first season start after today and returns the season before it. Example: on
+    /// 5/1 (or on 3/21) Spring 3/21 is not later but Summer 6/21 is, so index 1 is hit and index 0
+    /// (Spring) is returned. Dates before 3/21 or from 12/22 fall through to the last entry, Winter.
     /// </summary>
     public SeasonType GetCurrentSeason()
     {
         for (int i = 0; i < m_seasons.Count; i++)
         {
-            if (m_seasons[i] >= m_currentDay)
+            if (!(m_currentDay >= m_seasons[i]))
             {
                 if (i == 0)
                 {
@@ -127,7 +131,7 @@ public class CurrentDateProvider : MonoBehaviour
         Debug.Log("m_States" + m_states.Count);
         for (int i = 0; i < m_states.Count; i++)
         {
-            if (m_states[i] >= m_currentTime)
+            if (!(m_currentTime >= m_states[i]))
             {
                 if (i == 0)
                 {

@@ -31,7 +31,8 @@ public class SkyDataSetter : MonoBehaviour, IReferData<SkyData>
     /// </summary>
     private Sprite SkyDecide(List<Sprite> _sprite, Sprite _default)
     {
-        if (_sprite.Count <= 0)
+        // In other weather the branch below still turns the light off.
+        if (_sprite.Count <= 0 && m_weather == Weather.Sun)
         {
             return _default;
         }

@@ -312,6 +312,8 @@ public class WeatherCore : SingletonMonoBehaviour<WeatherCore> {
         ) {
         Weather weatherName = (Weather)System.Enum.Parse(typeof(Weather), m_WeatherCounterTable.sheets[0].list[i].Weather);
         val = weatherName;
+        // Only a rainy step can turn into heavy rain or snow below.
+        canRain = val == Weather.Rain;
 
         break;
       }
@@ -356,8 +358,8 @@ public class WeatherCore : SingletonMonoBehaviour<WeatherCore> {
 
     //指定の日時
     System.DateTime date = _dateTime;
-    //現在の時点での気温
-    double temperature = GetNowTemperature(_prefecture);
+    //指定の時点での気温
+    double temperature = GetHourTemperature(_prefecture, date, date.Hour);
     //指定の時点での天気変化カウンター
     int weatherCounter = GetWeatherCounter(_prefecture, date);
 

@@ -14,10 +14,14 @@ public class DataTests : GameTest
         // January mean -4, hour 3 offset -4, day 5 one degree warmer.
         Assert.Equal(-7, weather.GetTemperatureList(WeatherCore.Prefecture.Hokkaido, new DateTime(2024, 1, 5))[3]);
         Assert.Equal(27, weather.GetTemperatureList(WeatherCore.Prefecture.Tokyo, new DateTime(2024, 8, 1))[18]);
-        // Counter steps: Tokyo 1st 0h = 36 (Sun), Tokyo 5th 12h = 144 (Rain), Hokkaido 11th 0h = 264 (Storm).
+        // Counter steps: Tokyo 1st 0h = 36 (Sun), Tokyo 6th 0h = 156 (Rain), Hokkaido 11th 0h = 264 (Storm).
         Assert.Equal(Weather.Sun, weather.GetWeatherList(WeatherCore.Prefecture.Tokyo, new DateTime(2024, 7, 1))[0]);
-        Assert.Equal(Weather.Rain, weather.GetWeatherList(WeatherCore.Prefecture.Tokyo, new DateTime(2024, 7, 5))[12]);
+        Assert.Equal(Weather.Rain, weather.GetWeatherList(WeatherCore.Prefecture.Tokyo, new DateTime(2024, 7, 6))[0]);
         Assert.Equal(Weather.Storm, weather.GetTargetWeather(WeatherCore.Prefecture.Hokkaido, new DateTime(2024, 7, 11, 0, 0, 0)));
+        // Rain on an odd day is heavy rain (Tokyo 5th 12h = 144), and at 3 degrees or less it is snow
+        // (Hokkaido 6th 0h = 144: January -4, offset -4).
+        Assert.Equal(Weather.HarvyRain, weather.GetWeatherList(WeatherCore.Prefecture.Tokyo, new DateTime(2024, 7, 5))[12]);
+        Assert.Equal(Weather.Snow, weather.GetWeatherList(WeatherCore.Prefecture.Hokkaido, new DateTime(2024, 1, 6))[0]);
     }
 
     [Theory]
