@@ -578,9 +578,8 @@ public class PondCore : SingletonMonoBehaviour<PondCore>
 
   public bool IsAssetBundlePondData(string _id)
   {
-    // A substring match over the joined names, so id "1" also matches "bundle_ab_ponddata12" and
-    // any "bundle_ab_ponddatainfo1..." bundle would not, since "info" breaks the prefix.
-    return string.Join(",", GetBundleName()).Contains("bundle_ab_ponddata" + _id);
+    // The whole name must match, so id "1" does not match "bundle_ab_ponddata12".
+    return GetBundleName().Contains("bundle_ab_ponddata" + _id);
   }
 
   public bool IsLocalPondData(int _id)

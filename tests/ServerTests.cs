@@ -273,6 +273,25 @@ public class ServerTests : GameTest
     }
 
     [Fact]
+    public void ASavedPondWhoseBundleIsNotDownloadedGoesBackToTheTitle()
+    {
+        // Pond 51's bundle is downloaded, the saved pond 5's is not (nor listed to download).
+        Directory.CreateDirectory(Path.Combine(m_Dir, "bundles"));
+        var dir = Path.Combine(Caching.CachePath, "bundle_ab_ponddata51");
+        Directory.CreateDirectory(dir);
+        File.WriteAllText(Path.Combine(dir, "PondData51.json"), "{\"pondID\":\"51\",\"name\":\"Far pond\"}");
+        var host = Launch();
+        PondCore.Instance.SaveLastPond(5);
+        host.Execute("call PlayerCore SetTutorialFase 5");
+        host.Execute("call StartSetting KiyakuYes");
+        host.Execute("call StartSetting TransitionLoadScene");
+        host.Execute("tick 1");
+        Assert.EndsWith("池データが存在しません。 / タイトルへ戻ります", Message());
+        host.Execute("call NormalPopUpWindow PushYes");
+        Assert.Equal("Start", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
     public void AFailedDownloadOffersRetryWhichFetchesTheBundlesByName()
     {
         ServerRecords("AssetBundle", "[{'Name':'cd01','Size':1200}]");
@@ -296,7 +315,7 @@ public class ServerTests : GameTest
     [Fact]
     public void ServerWeatherOverridesTheTableForItsDateAndHours()
     {
-        // Counter weather (DataTests): Tokyo 1 July is Sun at every hour, Tokyo 5 July 12h is Rain.
+        // Counter weather (DataTests): Tokyo 1 July is Sun at every hour, Tokyo 5 July 12h is heavy rain.
         ServerRecords("WEATHER", "[{'01_Weather':3,'02_Month':7,'03_Day':1,'04_Hour_Start':10,'05_Hour_End':12},{'01_Weather':99,'02_Month':7,'03_Day':5,'04_Hour_Start':12,'05_Hour_End':12}]");
         var host = Launch();
         host.Execute("tick 0.1");
