@@ -282,7 +282,7 @@ public class ItemContent : MonoBehaviour
     }
 
     /// <summary>
-    /// Boosts are neither grouped nor counted, and this path does not update the placeholder.
+    /// Boosts are neither grouped nor counted.
     /// </summary>
     private void CreateBoost(ItemCore.ItemC _item)
     {
@@ -296,6 +296,8 @@ public class ItemContent : MonoBehaviour
                                                         _item.power,
                                                         _item.durability,
                                                         _item.endurance);
+
+        SwitchNoneObject(ContentCheck());
     }
 
     /// <summary>
@@ -359,5 +361,8 @@ public class ItemContent : MonoBehaviour
         m_PullOutCountLists.Clear();
         m_CaptureLists.Clear();
         m_CaptureCountLists.Clear();
+
+        // Nothing is listed now; each node created next hides the placeholder again.
+        SwitchNoneObject(true);
     }
 }

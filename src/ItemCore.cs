@@ -543,5 +543,9 @@ public class ItemCore : SingletonMonoBehaviour<ItemCore>
         {
             ES2.Delete("SData?tag=" + _pass + "USED&encrypt=true&encryptiontype=obfuscate&password=IKMZ");
         }
+        if (ES2.Exists("SData?tag=" + _pass + "C_TYPE&encrypt=true&encryptiontype=obfuscate&password=IKMZ"))
+        {
+            ES2.Delete("SData?tag=" + _pass + "C_TYPE&encrypt=true&encryptiontype=obfuscate&password=IKMZ");
+        }
     }
 }

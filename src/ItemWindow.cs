@@ -231,6 +231,8 @@ public class ItemWindow : MonoBehaviour
 		if (m_IsBasePlay)
 			return;
 
+		// A clear still pending from the last close would wipe the items chosen now.
+		CancelInvoke ("ClearBaseContents");
 		ClearBaseContents ();
 
 		ItemDrop.main.Reset ();

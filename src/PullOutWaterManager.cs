@@ -54,7 +54,11 @@ public class PullOutWaterManager : MonoBehaviour
 
     private void OnDestroy()
     {
-        Instance = null;
+        // A duplicate destroying itself leaves the live manager's Instance alone.
+        if (Instance == this)
+        {
+            Instance = null;
+        }
     }
 
     private void Start()
@@ -87,9 +91,8 @@ public class PullOutWaterManager : MonoBehaviour
             }
         }
 
-        var cans = m_canvases;
-        // This adds to the serialized m_canvases list itself, so every call to Init appends this
-        // object once more.
+        // A copy of the serialized list, so a second Init does not append this object again.
+        var cans = new List<GameObject>(m_canvases);
         cans.Add(gameObject);
 
         m_layerManager = new UILayerManager(cans);
