@@ -208,6 +208,7 @@ public class FrickManager : MonoBehaviour
 
 
         UpdateFishApperTimer();
+        ScaleStorageAnimation();
     }
 
     private void UpdateFishApperTimer()
@@ -363,6 +364,12 @@ public class FrickManager : MonoBehaviour
         return false;
     }
 
+    //大きさの制限がかからない小型の生物がリストにいるか
+    bool HasSmallFish()
+    {
+        return m_CreateCollectionData.Exists(c => !CheckBigFish(c.collectionSize) && !CheckMiddleFish(c.collectionSize));
+    }
+
     //ユニーク配列から生物番号を取ってくる
     private int GetUniqueCaptureNumber()
     {
@@ -492,22 +499,22 @@ public class FrickManager : MonoBehaviour
         }
 
 
-        //大型魚が滞在制限がかかっていた場合はやり直し
-        if (CheckBigFish(m_CreateCollectionData[rndCapture].collectionSize) && _initSwitch)
+        //大型魚が滞在制限がかかっていた場合はやり直し(制限のない小型の生物がいなければそのまま)
+        if (CheckBigFish(m_CreateCollectionData[rndCapture].collectionSize) && _initSwitch && HasSmallFish())
         {
             CreateCreature(true);
             return;
         }
 
         //大型魚の被キャッチ制限がかかっていた場合はもう1回作成
-        if (CheckBigFish(m_CreateCollectionData[rndCapture].collectionSize) && FishSpawner.Instance.m_BigFishCount > 1)
+        if (CheckBigFish(m_CreateCollectionData[rndCapture].collectionSize) && FishSpawner.Instance.m_BigFishCount > 1 && HasSmallFish())
         {
             CreateCreature(false);
             return;
         }
 
         //中型魚の制限がかかっていた場合はもう1回作成
-        if (CheckMiddleFish(m_CreateCollectionData[rndCapture].collectionSize) && FishSpawner.Instance.m_MiddleFishCount > 2)
+        if (CheckMiddleFish(m_CreateCollectionData[rndCapture].collectionSize) && FishSpawner.Instance.m_MiddleFishCount > 2 && HasSmallFish())
         {
             CreateCreature(false);
             return;
@@ -564,6 +571,7 @@ public class FrickManager : MonoBehaviour
 
     void GetMissionTargetNumber()
     {
+        //添字がミッション枠の番号になるよう、空き枠は空文字で埋める
         for (int i = 0; i < 3; i++)
         {
             if (SingletonMonoBehaviour<MissionCore>.Instance.CheckMission(i))
@@ -571,6 +579,10 @@ public class FrickManager : MonoBehaviour
 
                 m_MissionTarget.Add(SingletonMonoBehaviour<MissionCore>.Instance.GetMission(i).missionTarget);
                 m_IsMission = true;
+            }
+            else
+            {
+                m_MissionTarget.Add(string.Empty);
             }
         }
 
@@ -847,9 +859,9 @@ public class FrickManager : MonoBehaviour
 
     /// <summary>
     /// About 80% of the time a local boss is chosen when one is configured. Otherwise main-list
-    /// species are drawn until a big one comes up, and the loop does not end if the list has no big
-    /// species. The boss is returned directly and never enters m_CreateCreatures, but it still adds
-    /// to the totals.
+    /// species are drawn until a big one comes up; if the list has no big species, the first one
+    /// drawn is kept. The boss is returned directly and never enters m_CreateCreatures, but it still
+    /// adds to the totals.
     /// </summary>
     public FrickCreatureInfo GetBossCreatureInfo()
     {
@@ -881,7 +893,7 @@ public class FrickManager : MonoBehaviour
 
         if (!check)
         {
-            while (!CheckBigFish(m_CreateCollectionData[rndCapture].collectionSize))
+            while (!CheckBigFish(m_CreateCollectionData[rndCapture].collectionSize) && m_CreateCollectionData.Exists(c => CheckBigFish(c.collectionSize)))
             {
                 rndCapture = GetCreateCaptureNumber();
             }

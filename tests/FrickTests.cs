@@ -233,7 +233,8 @@ public class FrickTests : GameTest
 
     /// <summary>
     /// On a pond of rank 2 the rare creatures' rates count twice, and every creature keeps a share
-    /// of the draw, so a boss drawn from the whole list (no local boss) is found among the big ones.
+    /// of the draw, so a boss drawn from the whole list (no local boss) is found among the big ones;
+    /// with no big one the boss is another, and a list with no small one still fills the queue.
     /// </summary>
     [Fact]
     public void RareCreaturesWeighMoreByPondRankYetEveryCreatureCanBeDrawn()
@@ -246,18 +247,27 @@ public class FrickTests : GameTest
         host.Execute("scene Frick");
         Assert.Equal(new[] { 100, 140, 200, 210 }, FrickManager.main.m_PercentList);
         Assert.Equal("NA009", FrickManager.main.GetBossCreatureInfo().creatureId);
+
+        FrickCore.Instance.SetFrickData(new List<FrickCore.FrickData> { new FrickCore.FrickData("NA001", 100), new FrickCore.FrickData("NA003", 60) });
+        host.Execute("scene Frick");
+        var boss = System.Threading.Tasks.Task.Run(() => FrickManager.main.GetBossCreatureInfo());
+        Assert.True(boss.Wait(5000));
+        Assert.Contains(boss.Result.creatureId, new[] { "NA001", "NA003" });
+        FrickCore.Instance.SetFrickData(new List<FrickCore.FrickData> { new FrickCore.FrickData("AL007", 40), new FrickCore.FrickData("NA009", 5) });
+        host.Execute("scene Frick");
+        Assert.Equal(30, FrickManager.main.m_CreateCreatures.Count);
     }
 
     /// <summary>
-    /// Time up saves the round: collection records, fish points, the daily and event missions'
-    /// progress, and uses up the net and the boost (whose time adds to the extension's); the result
-    /// board comes up 2.5 s later.
+    /// Time up saves the round: collection records, fish points, the daily (in the second slot,
+    /// the first empty) and event missions' progress, and uses up the net and the boost (whose
+    /// time adds to the extension's); the result board comes up 2.5 s later.
     /// </summary>
     [Fact]
     public void TimeUpSavesRecordsPointsAndMissionsAndUsesUpTheNetAndBoost()
     {
         Launch();
-        MissionCore.Instance.SetDairyMission(0, "NA001", 50);
+        MissionCore.Instance.SetDairyMission(1, "NA001", 50);
         Directory.CreateDirectory(Path.Combine(m_Dir, "ncmb"));
         File.WriteAllText(Path.Combine(m_Dir, "ncmb", "ONAIR.json"), "[{\"Number\":1,\"Target\":\"NA001\",\"CaptureLimit\":99,\"Incentive\":\"Diamond\",\"IncentiveTypeNumber\":2,\"IncentiveCount\":5}]");
         EventCore.Instance.GetAllEventData();
@@ -299,7 +309,7 @@ public class FrickTests : GameTest
         Assert.Equal(points, FrickCore.Instance.m_GetFishPoint);
         Assert.Equal(points, PlayerCore.Instance.GetFishPoint());
         var medaka = records.Where(d => d.creatureId == "NA001").Sum(d => d.captureCount);
-        Assert.Equal(medaka, MissionCore.Instance.GetMission(0).missionCount);
+        Assert.Equal(medaka, MissionCore.Instance.GetMission(1).missionCount);
         Assert.Equal(medaka, ES2.Load<int>("SData?tag=ONAIR_COUNT0&encrypt=true&encryptiontype=obfuscate&password=YOUR_SAVE_PASSWORD"));
         Assert.False(ES2.Exists("SData?tag=CAPTURE0&encrypt=true&encryptiontype=obfuscate&password=IKMZ"));
         Assert.False(ES2.Exists("SData?tag=BOOST0&encrypt=true&encryptiontype=obfuscate&password=IKMZ"));
