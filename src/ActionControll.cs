@@ -120,7 +120,12 @@ public class ActionControll : MonoBehaviour
     [EnumAction(typeof(ActionType))]
     public void SwitchActionType(int _type)
     {
-        // Changing the type rebuilds the net object so the prefab matches the new type.
+        // Changing the type rebuilds the net object so the prefab matches the new type. During a
+        // swing SwitchAction cannot rebuild it, so the type stays as it is.
+        if (m_IsPlaying)
+        {
+            return;
+        }
         m_ActionType = (ActionType)System.Enum.ToObject(typeof(ActionType), _type);
         SwitchAction(m_ActionControllNumber);
     }

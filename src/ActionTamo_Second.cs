@@ -198,13 +198,12 @@ public class ActionTamo_Second : MonoBehaviour,IFrickAction
             {
                 return;
             }
+            // Counts only the fish that IsCatchFish takes; a refused one uses up none of the limit.
             if (t_FishMove.IsCatchFish(m_CatchPoint, GetPower()))
             {
                 m_FishMoveList.Add(t_FishMove);
+                AddCatchCount();
             }
-            // Counts every entry that is not already caught, even when IsCatchFish refuses the
-            // fish.
-            AddCatchCount();
         }
         // Touching the object tagged Pool drops the carried fish and resets the count.
         if(_c.gameObject.tag == "Pool")
@@ -219,6 +218,14 @@ public class ActionTamo_Second : MonoBehaviour,IFrickAction
 
             m_FishMoveList.Clear();
             ResetCatchCount();
+        }
+    }
+    private void OnTriggerExit2D(Collider2D _c)
+    {
+        if (_c.gameObject.GetComponent<FishMove>())
+        {
+            //網から出たことを魚に伝え、次に入った時にまた当たるようにする
+            _c.GetComponent<FishMove>().OutObjectFish();
         }
     }
 

@@ -257,8 +257,9 @@ public class CaptureCreature : MonoBehaviour
             transform.localScale = Vector3.Lerp(transform.localScale, targetSize, 0.2f);
             m_CreatureInfoCanvas.transform.localScale = Vector3.Lerp(m_CreatureInfoCanvas.transform.localScale, Vector3.one, 0.2f);
 
-            // Fires the star effect once, on the first frame the creature passes y 0.2.
-            if (transform.position.y > 0.2f && particle == false)
+            // Fires the star effect once, on the first frame the creature comes within 0.05 of its
+            // top point.
+            if (transform.position.y > target.y - 0.05f && particle == false)
             {
                 particle = true;
                 FrickEffectManager.main.PlayEffect(transform.position, transform.localScale, FrickEffectManager.ParticleType.StarEffect);

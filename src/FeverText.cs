@@ -25,9 +25,9 @@ public class FeverText : MonoBehaviour
     {
         // The three channels are offset by 2 and 4 radians of phase. Values above 1 saturate the
         // channel.
-        r = 2 * (Mathf.Cos(Time.deltaTime * 6.0f * Mathf.PI / 3f));
-        g = 2 * (Mathf.Cos(Time.deltaTime * 6.0f * Mathf.PI / 3f + 2));
-        b = 2 * (Mathf.Cos(Time.deltaTime * 6.0f * Mathf.PI / 3f + 4));
+        r = 2 * (Mathf.Cos(Time.time * 6.0f * Mathf.PI / 3f));
+        g = 2 * (Mathf.Cos(Time.time * 6.0f * Mathf.PI / 3f + 2));
+        b = 2 * (Mathf.Cos(Time.time * 6.0f * Mathf.PI / 3f + 4));
         m_text.color = new Color(r, g, b, 1);
     }
 }

@@ -218,8 +218,8 @@ public class FishMove : MonoBehaviour
     private void RotateUpdate()
     {
         // Locked while fleeing from a wave or a larger creature, so random turns do not fight the
-        // escape heading.
-        if (m_RotateLock) return;
+        // escape heading; while slowed the creature keeps its slow speed and heading.
+        if (m_RotateLock || m_IsSlow) return;
         // Once the turn budget is spent the creature keeps its heading and only eases back to its
         // default speed; CanEnd then reports true.
         if (m_RotateCount >= m_RotateCountLimit) { m_speed = Mathf.SmoothStep(m_speed, m_defaultSpeed, 0.1f); return; }
@@ -592,6 +592,13 @@ public class FishMove : MonoBehaviour
     public void StartFishSlow()
     {
         m_IsSlow = true;
+        //逃走中なら中断して遅くする
+        if (m_escapeCoroutine != null)
+        {
+            StopCoroutine(m_escapeCoroutine);
+            m_escapeCoroutine = null;
+            m_RotateLock = false;
+        }
         ChangeSpeed(0.1f);
     }
     public void EndFishSlow()

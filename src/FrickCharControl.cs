@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Lets an animation event on a child animator step the parent's pop-up queue.
+/// Lets an animation event on a child animator close the parent's current pop-up; the parent's
+/// own coroutine then steps the queue on to the next one.
 /// </summary>
 public class FrickCharControl : MonoBehaviour
 {
@@ -9,6 +10,6 @@ public class FrickCharControl : MonoBehaviour
 
     public void End() 
     {
-        m_ParentControl.NextAnimation();
+        m_ParentControl.CancelAnim();
     }
 }

@@ -88,6 +88,10 @@ public class FrickTests : GameTest
         Assert.NotNull(Object.FindObjectOfType<ActionToami>());
         Assert.Equal(2, ActionControll.main.m_ItemPower);
         Assert.True(Object.FindObjectOfType<FrickTimer>().m_IsPlaying);
+        // While the net is out its type cannot change, so the type still matches the net built.
+        host.Execute("drag 375 700 375 600 0.3");
+        host.Execute("call ActionControll SwitchActionType 1");
+        Assert.Equal(ActionControll.ActionType.Auto, ActionControll.main.m_ActionType);
         Assert.DoesNotContain(Engine.Exceptions, e => e.StackTrace.Contains("ItemDrop"));
     }
 
@@ -162,6 +166,26 @@ public class FrickTests : GameTest
         host.Execute("call FrickManager SwitchPause");
         host.Execute("tick 5");
         Assert.Equal("32", Text("FrickCanvas/FrickTimer"));
+
+        // The fever slows every creature, one that is fleeing too, until it ends; its text cycles colour.
+        var fish = Swimming().First(f => Mathf.Abs(f.transform.position.x) < 2f);
+        fish.TapReaction(fish.transform.position + Vector3.up, false);
+        FishSpawner.Instance.FeverStart();
+        var fever = new GameObject("FeverText").AddComponent<TMPro.TextMeshProUGUI>();
+        fever.gameObject.AddComponent<FeverText>();
+        host.Execute("tick 0.2");
+        var colour = fever.color;
+        host.Execute("tick 0.8");
+        Assert.Equal(0.1f, fish.m_speed);
+        Assert.NotEqual(colour, fever.color);
+        FishSpawner.Instance.FeverEnd();
+        // A pop-up's clip end closes it, and the queue moves on to the next one in its time.
+        FrickCharAnimation.main.SetAnimation("1", "10匹 救出突破!!", string.Empty);
+        FrickCharAnimation.main.SetAnimation("2", "50匹 救出突破!!", string.Empty);
+        host.Execute("tick 0.5");
+        host.Execute("call FrickCharControl End");
+        host.Execute("tick 2.9");
+        Assert.Equal("50匹 救出突破!!", Text("FrickCanvas/FrickCharAnimation/Middle"));
     }
 
     /// <summary>
@@ -193,7 +217,39 @@ public class FrickTests : GameTest
         Assert.Contains(Build.All<CaptureCreature>(), c => c.GetComponent<SpriteRenderer>().sprite != null);
         host.Execute("tick 3");
         Assert.True((int)Build.Get(FrickManager.main, "m_GetFishPoint") >= caught * 10);
+        // A first catch rises to its card with the star effect.
+        Assert.True(Build.All<ParticleSystem>().Single(p => p.name == "StarEffect").isPlaying);
         Assert.Contains(Host.Texts(), t => t.Contains("GetEffectNode(Clone)/FishName: "));
+    }
+
+    /// <summary>
+    /// The dragged net counts only the creatures it takes: one too strong for it is hit on each way
+    /// in and caught once worn down, and the misses use up none of the net's room.
+    /// </summary>
+    [Fact]
+    public void TheDraggedNetWearsDownAStrongCreatureOnEachPassAndCountsOnlyCatches()
+    {
+        var host = Round("PondData1", 5, CaptureItem.CaptureType.Tap);
+        FrickCore.Instance.SetFrickData(new List<FrickCore.FrickData> { new FrickCore.FrickData("AL011", 20) });
+        host.Execute("scene Frick");
+        host.Execute("tick 3");
+        host.Execute("call ActionControll SwitchActionType 1");
+        Start(host);
+        var fish = Swimming().First(f => Mathf.Abs(f.transform.position.x) < 2f && Mathf.Abs(f.transform.position.y) < 2f);
+        var net = Object.FindObjectOfType<ActionTamo_Second>();
+        var caught = (List<FishMove>)Build.Get(net, "m_FishMoveList");
+        Input.Press(new Vector2(375f, 1100f));
+        Engine.Frame();
+        for (int i = 0; i < 90 && caught.Count == 0; i++)
+        {
+            // Six frames over the creature (the net hangs one unit above the finger), then four away.
+            Input.Move(Camera.main.WorldToScreenPoint(fish.transform.position + new Vector3(i % 10 < 6 ? 0f : 3f, -1f, 0f)));
+            Engine.Frame();
+        }
+        Assert.NotEmpty(caught);
+        Assert.Equal(caught.Count, (int)Build.Get(net, "m_CatchCount"));
+        Input.Release();
+        Engine.Frame();
     }
 
     /// <summary>

@@ -54,8 +54,12 @@ public static partial class Scenes
         var timer = Build.Text("FrickTimer", ui.transform).gameObject.AddComponent<FrickTimer>();
         Build.Fill(timer);
         var charAnim = Build.Fill(Build.Add<FrickCharAnimation>("FrickCharAnimation", ui.transform));
-        charAnim.m_CharAnimations.Add(Build.Add<Animator>("CharAnimation1", charAnim.transform));
-        charAnim.m_CharAnimations.Add(Build.Add<Animator>("CharAnimation2", charAnim.transform));
+        // Each pop-up animator's clip ends with the FrickCharControl End event.
+        for (int i = 1; i <= 2; i++)
+        {
+            charAnim.m_CharAnimations.Add(Build.Add<Animator>("CharAnimation" + i, charAnim.transform));
+            Build.Set(charAnim.m_CharAnimations[i - 1].gameObject.AddComponent<FrickCharControl>(), "m_ParentControl", charAnim);
+        }
         var comment = Build.Add<FrickCommemt>("FrickComment", ui.transform);
         comment.m_CommentFlame = Build.Text("CommentFlame", comment.transform);
         Build.Set(comment, "m_CommentInterval", 0.05f);
