@@ -49,8 +49,8 @@ public class CoinEffect : MonoBehaviour
 
         m_CountNumber++;
 
-        // Wraps one short of the list end, so the last pooled pop-up is never used.
-        if (m_CountNumber >= m_coinList.Count - 1)
+        // Wraps at the list end, so every pooled pop-up is used in turn.
+        if (m_CountNumber >= m_coinList.Count)
         {
             m_CountNumber = 0;
         }

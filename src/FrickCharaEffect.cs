@@ -63,8 +63,8 @@ public class FrickCharaEffect : MonoBehaviour
 
         timer = 0;
 
-        // Second phase shrinks from the initial size rather than the grown size, so the scale
-        // drops back at once.
+        // Second phase shrinks smoothly from the grown size.
+        initSize = transform.localScale;
         targetSize = new Vector3(0.00f, 0.00f, 1.00f);
 
         initPos = transform.position;

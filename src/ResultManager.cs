@@ -159,7 +159,7 @@ public class ResultManager : MonoBehaviour
             //それをチェックして、ある場合は１回ランク１ゲージアニメをしたあと、もう１回ゲージアニメーションをしたいので、それをアクションで設定する
             //渡すアクションは使っていない
             StartCoroutine(RankUpAnimation(
-                SingletonMonoBehaviour<PlayerCore>.Instance.GetNextRankAtPoint()
+                (float)(m_UserRankPoint / SingletonMonoBehaviour<PlayerCore>.Instance.NextNeedRankPoint(m_UserRank))
                 ,1
                 , true));
 
@@ -170,8 +170,8 @@ public class ResultManager : MonoBehaviour
         else
         {
             StartCoroutine(RankUpAnimation(
-                //開始は今のゲージ
-                SingletonMonoBehaviour<PlayerCore>.Instance.GetNextRankAtPoint()
+                //開始は加算前のゲージ
+                (float)(m_UserRankPoint / SingletonMonoBehaviour<PlayerCore>.Instance.NextNeedRankPoint(m_UserRank))
                 //ゴールは　近似値
                 , (float)((m_UserRankPoint + SingletonMonoBehaviour<FrickCore>.Instance.m_GetFishPoint) / SingletonMonoBehaviour<PlayerCore>.Instance.NextNeedRankPoint(m_UserRank))
                 ,false

@@ -41,7 +41,8 @@ public class ToamiChild : MonoBehaviour
 
     /// <summary>
     /// The eases are per frame and so depend on frame rate. Idle snaps back at once because its
-    /// factor is 1. Close settles at 20% of the open offset, not at zero.
+    /// factor is 1. Close settles at 20% of the open offset, not at zero. A delayed piece opens and
+    /// closes at a tenth of the others' rate.
     /// </summary>
     private void Move()
     {
@@ -58,12 +59,12 @@ public class ToamiChild : MonoBehaviour
             case ToamiState.Open:
                 transform.localPosition = Vector3.Lerp(
                     transform.localPosition,
-                    m_TargetPosition,0.035f);
+                    m_TargetPosition,0.035f * time);
                 break;
             case ToamiState.Close:
                 transform.localPosition = Vector3.Lerp(
                     transform.localPosition,
-                    Vector3.Lerp(m_TargetPosition,Vector3.zero,0.8f),0.05f);
+                    Vector3.Lerp(m_TargetPosition,Vector3.zero,0.8f),0.05f * time);
                 break;
         }
     }

@@ -54,7 +54,8 @@ public class ZibikiChild : MonoBehaviour
     /// <summary>ジビキ移動</summary>
     private void ZibikiMove()
     {
-        if (m_IsNotLerp) { return; }
+        // Start and end segments stay pinned where ZibikiEndMove put them.
+        if (m_IsNotLerp || m_ZibikiStartandEnd) { return; }
 
         // The blend is always taken from the stored initial position, so it never accumulates
         // across frames.
