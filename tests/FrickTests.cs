@@ -88,6 +88,10 @@ public class FrickTests : GameTest
         Assert.NotNull(Object.FindObjectOfType<ActionToami>());
         Assert.Equal(2, ActionControll.main.m_ItemPower);
         Assert.True(Object.FindObjectOfType<FrickTimer>().m_IsPlaying);
+        // While the net is out its type cannot change, so the type still matches the net built.
+        host.Execute("drag 375 700 375 600 0.3");
+        host.Execute("call ActionControll SwitchActionType 1");
+        Assert.Equal(ActionControll.ActionType.Auto, ActionControll.main.m_ActionType);
         Assert.DoesNotContain(Engine.Exceptions, e => e.StackTrace.Contains("ItemDrop"));
     }
 
@@ -162,6 +166,26 @@ public class FrickTests : GameTest
         host.Execute("call FrickManager SwitchPause");
         host.Execute("tick 5");
         Assert.Equal("32", Text("FrickCanvas/FrickTimer"));
+
+        // The fever slows every creature, one that is fleeing too, until it ends; its text cycles colour.
+        var fish = Swimming().First(f => Mathf.Abs(f.transform.position.x) < 2f);
+        fish.TapReaction(fish.transform.position + Vector3.up, false);
+        FishSpawner.Instance.FeverStart();
+        var fever = new GameObject("FeverText").AddComponent<TMPro.TextMeshProUGUI>();
+        fever.gameObject.AddComponent<FeverText>();
+        host.Execute("tick 0.2");
+        var colour = fever.color;
+        host.Execute("tick 0.8");
+        Assert.Equal(0.1f, fish.m_speed);
+        Assert.NotEqual(colour, fever.color);
+        FishSpawner.Instance.FeverEnd();
+        // A pop-up's clip end closes it, and the queue moves on to the next one in its time.
+        FrickCharAnimation.main.SetAnimation("1", "10匹 救出突破!!", string.Empty);
+        FrickCharAnimation.main.SetAnimation("2", "50匹 救出突破!!", string.Empty);
+        host.Execute("tick 0.5");
+        host.Execute("call FrickCharControl End");
+        host.Execute("tick 2.9");
+        Assert.Equal("50匹 救出突破!!", Text("FrickCanvas/FrickCharAnimation/Middle"));
     }
 
     /// <summary>
@@ -193,7 +217,39 @@ public class FrickTests : GameTest
         Assert.Contains(Build.All<CaptureCreature>(), c => c.GetComponent<SpriteRenderer>().sprite != null);
         host.Execute("tick 3");
         Assert.True((int)Build.Get(FrickManager.main, "m_GetFishPoint") >= caught * 10);
+        // A first catch rises to its card with the star effect.
+        Assert.True(Build.All<ParticleSystem>().Single(p => p.name == "StarEffect").isPlaying);
         Assert.Contains(Host.Texts(), t => t.Contains("GetEffectNode(Clone)/FishName: "));
+    }
+
+    /// <summary>
+    /// The dragged net counts only the creatures it takes: one too strong for it is hit on each way
+    /// in and caught once worn down, and the misses use up none of the net's room.
+    /// </summary>
+    [Fact]
+    public void TheDraggedNetWearsDownAStrongCreatureOnEachPassAndCountsOnlyCatches()
+    {
+        var host = Round("PondData1", 5, CaptureItem.CaptureType.Tap);
+        FrickCore.Instance.SetFrickData(new List<FrickCore.FrickData> { new FrickCore.FrickData("AL011", 20) });
+        host.Execute("scene Frick");
+        host.Execute("tick 3");
+        host.Execute("call ActionControll SwitchActionType 1");
+        Start(host);
+        var fish = Swimming().First(f => Mathf.Abs(f.transform.position.x) < 2f && Mathf.Abs(f.transform.position.y) < 2f);
+        var net = Object.FindObjectOfType<ActionTamo_Second>();
+        var caught = (List<FishMove>)Build.Get(net, "m_FishMoveList");
+        Input.Press(new Vector2(375f, 1100f));
+        Engine.Frame();
+        for (int i = 0; i < 90 && caught.Count == 0; i++)
+        {
+            // Six frames over the creature (the net hangs one unit above the finger), then four away.
+            Input.Move(Camera.main.WorldToScreenPoint(fish.transform.position + new Vector3(i % 10 < 6 ? 0f : 3f, -1f, 0f)));
+            Engine.Frame();
+        }
+        Assert.NotEmpty(caught);
+        Assert.Equal(caught.Count, (int)Build.Get(net, "m_CatchCount"));
+        Input.Release();
+        Engine.Frame();
     }
 
     /// <summary>
@@ -233,7 +289,8 @@ public class FrickTests : GameTest
 
     /// <summary>
     /// On a pond of rank 2 the rare creatures' rates count twice, and every creature keeps a share
-    /// of the draw, so a boss drawn from the whole list (no local boss) is found among the big ones.
+    /// of the draw, so a boss drawn from the whole list (no local boss) is found among the big ones;
+    /// with no big one the boss is another, and a list with no small one still fills the queue.
     /// </summary>
     [Fact]
     public void RareCreaturesWeighMoreByPondRankYetEveryCreatureCanBeDrawn()
@@ -246,18 +303,27 @@ public class FrickTests : GameTest
         host.Execute("scene Frick");
         Assert.Equal(new[] { 100, 140, 200, 210 }, FrickManager.main.m_PercentList);
         Assert.Equal("NA009", FrickManager.main.GetBossCreatureInfo().creatureId);
+
+        FrickCore.Instance.SetFrickData(new List<FrickCore.FrickData> { new FrickCore.FrickData("NA001", 100), new FrickCore.FrickData("NA003", 60) });
+        host.Execute("scene Frick");
+        var boss = System.Threading.Tasks.Task.Run(() => FrickManager.main.GetBossCreatureInfo());
+        Assert.True(boss.Wait(5000));
+        Assert.Contains(boss.Result.creatureId, new[] { "NA001", "NA003" });
+        FrickCore.Instance.SetFrickData(new List<FrickCore.FrickData> { new FrickCore.FrickData("AL007", 40), new FrickCore.FrickData("NA009", 5) });
+        host.Execute("scene Frick");
+        Assert.Equal(30, FrickManager.main.m_CreateCreatures.Count);
     }
 
     /// <summary>
-    /// Time up saves the round: collection records, fish points, the daily and event missions'
-    /// progress, and uses up the net and the boost (whose time adds to the extension's); the result
-    /// board comes up 2.5 s later.
+    /// Time up saves the round: collection records, fish points, the daily (in the second slot,
+    /// the first empty) and event missions' progress, and uses up the net and the boost (whose
+    /// time adds to the extension's); the result board comes up 2.5 s later.
     /// </summary>
     [Fact]
     public void TimeUpSavesRecordsPointsAndMissionsAndUsesUpTheNetAndBoost()
     {
         Launch();
-        MissionCore.Instance.SetDairyMission(0, "NA001", 50);
+        MissionCore.Instance.SetDairyMission(1, "NA001", 50);
         Directory.CreateDirectory(Path.Combine(m_Dir, "ncmb"));
         File.WriteAllText(Path.Combine(m_Dir, "ncmb", "ONAIR.json"), "[{\"Number\":1,\"Target\":\"NA001\",\"CaptureLimit\":99,\"Incentive\":\"Diamond\",\"IncentiveTypeNumber\":2,\"IncentiveCount\":5}]");
         EventCore.Instance.GetAllEventData();
@@ -299,7 +365,7 @@ public class FrickTests : GameTest
         Assert.Equal(points, FrickCore.Instance.m_GetFishPoint);
         Assert.Equal(points, PlayerCore.Instance.GetFishPoint());
         var medaka = records.Where(d => d.creatureId == "NA001").Sum(d => d.captureCount);
-        Assert.Equal(medaka, MissionCore.Instance.GetMission(0).missionCount);
+        Assert.Equal(medaka, MissionCore.Instance.GetMission(1).missionCount);
         Assert.Equal(medaka, ES2.Load<int>("SData?tag=ONAIR_COUNT0&encrypt=true&encryptiontype=obfuscate&password=YOUR_SAVE_PASSWORD"));
         Assert.False(ES2.Exists("SData?tag=CAPTURE0&encrypt=true&encryptiontype=obfuscate&password=IKMZ"));
         Assert.False(ES2.Exists("SData?tag=BOOST0&encrypt=true&encryptiontype=obfuscate&password=IKMZ"));
