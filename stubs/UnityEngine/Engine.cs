@@ -110,6 +110,7 @@ namespace UnityEngine
             s_PendingScene = null;
             Exceptions.Clear();
             SceneManager.ClearLoaded();
+            Texture.s_Made.Clear();
             Time.timeScale = 1f;
         }
 
